@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BITDWElevatorRotator : MonoBehaviour
+{
+    // Update is called once per frame
+    void Update()
+    {
+        // Spins 25 degrees per second about the object's own forward axis.
+        transform.Rotate(transform.forward, 25 * Time.deltaTime);
+    }
+}

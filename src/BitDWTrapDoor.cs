@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class BitDWTrapDoor : MonoBehaviour
+{
+    bool open;
+    Vector3 zAxis = new Vector3(0, 0, 1);
+
+    void OnCollisionStay(Collision collision)
+    {
+        if (collision.collider.CompareTag("Player"))
+        {
+            // The door only turns while open is true, and nothing shown sets it.
+            Debug.Log("asdasdad");
+        }
+    }
+
+    void Update()
+    {
+        if (open)
+        {
+            transform.Rotate(zAxis, 10 * Time.deltaTime);
+        }
+    }
+}

@@ -1,0 +1,89 @@
+/// <summary>
+/// Members take integer values from 0 in declaration order. Unity stores enum fields as those
+/// integers, so inserting or reordering members changes the meaning of values already saved.
+/// </summary>
+public enum MrIState
+{
+    ROTATING,
+    TRACKINGPLAYER,
+    RETREAT
+}
+public enum PirahnaPlantState
+{
+    SLEEP,
+    WAKE,
+    ATTACK
+}
+public enum PokeyState
+{
+    FINDWANDERPOS,
+    WANDER,
+    TRACKPLAYER
+}
+public enum ScuttleBugState
+{
+    FINDROAMPOINT,
+    ROAM,
+    ATTACKPLAYER
+}
+public enum SpindriftState
+{
+    FINDWANDERPOS,
+    WANDER,
+    GOTOPLAYER,
+    WAIT
+}
+public enum TTCBarState
+{
+    WAIT,
+    OUT,
+    IN
+}
+public enum ThwompState
+{
+    UP,
+    DOWN,
+    WAITUP,
+    WAITDOWN
+}
+public enum UnagiState
+{
+    IDLE,
+    SWIMTOPATH,
+    SWIMPATH
+}
+
+/// <summary>
+/// NONE is listed first so it has value 0, the default for any unassigned Weapon field.
+/// </summary>
+public enum Weapon
+{
+    NONE,
+    PISTOL,
+    LANDMINE,
+    SHOTGUN,
+    POLTERGUST,
+    SNIPER,
+    ROCKETLAUNCHER,
+    M16
+}
+
+public enum WhompKingState
+{
+    IDLE,
+    TALKTOPLAYER,
+    GOTOPLAYER,
+    ATTACK,
+    WAIT,
+    RECOVER,
+    DEFEATED
+}
+public enum WhompState
+{
+    POINT2,
+    ROTATEPOINT1,
+    POINT1,
+    ROTATEPOINT2,
+    ATTACK,
+    RECOVER
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Behaviour with empty Start and Update; it attaches nothing beyond the component itself.
+/// </summary>
+public class HMCPathPlatform : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class Rocket : MonoBehaviour
+{
+    public float speed;
+    public Vector3 direction;
+    public float damage;
+    
+    void OnTriggerEnter(Collider other)
+    {
+        // Enemies and breakables both get the HitByRay message; the rocket is removed only on such
+        // hits.
+        if (other.CompareTag("Enemy")|| other.CompareTag("Breakable"))
+        {   
+            
+            other.SendMessage("HitByRay");
+            Destroy(gameObject);
+            
+        }
+    }
+    
+    void Start()
+    {
+        direction = transform.eulerAngles;
+        speed = 8;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Pushes along the local negative forward axis each frame, 8 units of velocity added per
+        // frame, so speed keeps growing.
+        GetComponent<Rigidbody>().AddForce(transform.forward * -1 * speed, ForceMode.VelocityChange);
+    }
+}

@@ -1,0 +1,88 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityStandardAssets.ImageEffects;
+using TMPro;
+
+/// <summary>
+/// Double door that slides apart when the player presses E inside the trigger and holds at least
+/// numStars stars; otherwise it shows a text prompt.
+/// </summary>
+public class StarDoor : MonoBehaviour
+{
+    public int numStars;
+    public Transform leftDoor;
+    public Transform rightDoor;
+    
+    private Vector3 leftDoorPos;
+    private Vector3 rightDoorPos;
+    private Vector3 leftDoorOriginalPos;
+    private Vector3 rightDoorOriginalPos;
+
+    bool moving;
+    bool opened;
+    bool canOpen = false;
+
+    float speed = 10f;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        leftDoorOriginalPos = leftDoor.localPosition;
+        rightDoorOriginalPos = rightDoor.localPosition;
+        leftDoorPos = leftDoor.localPosition + new Vector3(1.3f, 0, 0);
+        // Both open targets are offsets from the left door's start: the left door goes 1.3 right
+        // of itself and the right door goes 1.3 left of the left door.
+        rightDoorPos = leftDoor.localPosition + new Vector3(-1.3f, 0, 0);
+    }
+
+    void OnTriggerStay(Collider other)
+    {
+        // GetKeyDown is true only during a single frame, and OnTriggerStay runs on the physics
+        // step, so a press can be missed when no physics step falls in that frame.
+        if (!moving && other.CompareTag("Player") && Input.GetKeyDown(KeyCode.E) && GameData.stars >= numStars)
+        {
+            moving = true;
+        }
+        else if (GameData.stars < numStars && !moving && Input.GetKeyDown(KeyCode.E) && other.CompareTag("Player"))
+        {
+            GameObject.Find("TextManager").GetComponent<TextManager>().Talk("You need " + numStars + " stars to open this door.");
+        }
+    }
+
+    private void Update()
+    {
+        if (moving)
+        {
+            // While the door is moving, E is read every frame with no trigger check, so a press
+            // from anywhere reverses the direction partway through.
+            if (Input.GetKeyDown(KeyCode.E))
+            {
+                opened = !opened;
+            }
+
+            if (opened)
+            {
+                leftDoor.localPosition = Vector3.Lerp(leftDoor.localPosition, leftDoorPos, speed * Time.deltaTime);
+                rightDoor.localPosition = Vector3.Lerp(rightDoor.localPosition, rightDoorPos, speed * Time.deltaTime);
+
+                // Lerp by a fraction of the remaining distance only approaches the target, so this
+                // exact equality may be reached late or not at all; until it is, moving stays true
+                // and E keeps reversing the door.
+                if (leftDoor.localPosition == leftDoorPos && rightDoor.localPosition == rightDoorPos)
+                {
+                    moving = false;
+                }
+            }
+            else
+            {
+                leftDoor.localPosition = Vector3.Lerp(leftDoor.localPosition, leftDoorOriginalPos, speed * Time.deltaTime);
+                rightDoor.localPosition = Vector3.Lerp(rightDoor.localPosition, rightDoorOriginalPos, speed * Time.deltaTime);
+
+                if (leftDoor.localPosition == leftDoorOriginalPos && rightDoor.localPosition == rightDoorOriginalPos)
+                {
+                    moving = false;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class TTCCog : MonoBehaviour
+{
+    void Update()
+    {
+        // Runs even while the clockwork is frozen, because GameData.ttcMoving is not checked here.
+        transform.Rotate(transform.up, 20 * Time.deltaTime);
+    }
+}

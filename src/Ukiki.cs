@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class Ukiki : MonoBehaviour
+{
+    TextManager tm;
+    public Transform starSpawnPos;
+    public bool talked;
+    public bool talking;
+
+    /// <summary>
+    /// After the first talk, pressing E inside the trigger repeats a single short line.
+    /// </summary>
+    void OnTriggerStay(Collider other)
+    {
+        if (talked && Input.GetKeyDown(KeyCode.E) && other.CompareTag("Player"))
+        {
+            tm.Talk("Make sure to love your pets. They have emotions too.");
+        }
+    }
+
+    /// <summary>
+    /// The first entry by any collider starts the four-page dialogue; the tag is not checked here.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        if (!talked)
+        {
+            tm.Talk("This star should've been more than just climbing the mountain again." +
+                ";But thanks to PETA, this star has been cancelled." +
+                ";Remember, never harm animals." +
+                ";Here's the star");
+            talked = true;
+            talking = true;
+        }
+    }
+
+    void Start()
+    {
+        tm = GameObject.Find("TextManager").GetComponent<TextManager>();
+    }
+
+    void Update()
+    {
+        // The star spawns only once the dialogue box reports it has finished.
+        if (talking && !tm.textActive)
+        {
+            GameObject.Find("StarManager").GetComponent<StarManager>().StartSpawnStar(starSpawnPos.position, Quaternion.identity, 1);
+            talking = false;
+        }
+    }
+}
