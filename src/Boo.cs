@@ -1,12 +1,5 @@
 using UnityEngine;
 
-public enum BooState
-{
-    ROAM,
-    PLAYERNEAR,
-    RETREAT
-}
-
 public class Boo : MonoBehaviour
 {
     float speed = 1.5f;

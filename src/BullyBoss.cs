@@ -10,7 +10,7 @@ public class BullyBoss : MonoBehaviour
     }
 
     /// <summary>
-    /// Checks which weapon is equipped when a ray hits. Only SHOTGUN and MINIGUN are singled out.
+    /// Checks which weapon is equipped when a ray hits. Only SHOTGUN and M16 are singled out.
     /// </summary>
     private void HitByRay()
     {
@@ -18,7 +18,7 @@ public class BullyBoss : MonoBehaviour
         {
 
         }
-        else if (GameData.inventory[GameData.currentWeaponIndex] == Weapon.MINIGUN)
+        else if (GameData.inventory[GameData.currentWeaponIndex] == Weapon.M16)
         {
 
         }

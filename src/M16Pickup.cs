@@ -35,11 +35,11 @@ public class M16Pickup : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
-            // The M16 fills the first EMPTY slot. If no slot is empty, nothing is added but the
+            // The M16 fills the first NONE slot. If no slot is empty, nothing is added but the
             // unlock is still saved.
             for (int i = 0; i < GameData.inventory.Length; i++)
             {
-                if (GameData.inventory[i] == Weapon.EMPTY)
+                if (GameData.inventory[i] == Weapon.NONE)
                 {
                     GameData.inventory[i] = Weapon.M16;
                     GameData.inventoryCount[i] = 1;

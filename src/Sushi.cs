@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityStandardAssets.ImageEffects;
 
 /// <summary>
 /// Hazard that takes 40 health from the player on each trigger entry.

@@ -12,8 +12,8 @@ public class WhompKingRadius : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Triggers once; after SNOOZING, re-entering does nothing.
-        if (other.CompareTag("Player") && whompKing.state == WhompKingState.SNOOZING)
+        // Triggers once; after IDLE, re-entering does nothing.
+        if (other.CompareTag("Player") && whompKing.state == WhompKingState.IDLE)
         {
             // Pauses rather than stops the stage music, so defeat can resume it where it left off.
             GameObject.Find("Music").GetComponent<AudioSource>().Pause();

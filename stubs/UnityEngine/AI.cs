@@ -1,0 +1,50 @@
+// Stand-in for the Unity engine's navigation (UnityEngine.AI), kept plain: the whole floor is
+// walkable, an agent walks straight to its destination, and sampling answers with the given point.
+namespace UnityEngine.AI
+{
+    public struct NavMeshHit
+    {
+        public Vector3 position;
+    }
+
+    public static class NavMesh
+    {
+        public const int AllAreas = -1;
+
+        public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
+        {
+            hit = new NavMeshHit { position = sourcePosition };
+            return true;
+        }
+    }
+
+    public class NavMeshAgent : Behaviour
+    {
+        public float speed = 3.5f;
+        public bool isStopped;
+        public bool updateRotation = true;
+        Vector3 destination;
+        bool hasPath;
+        public Vector3 velocity { get; private set; }
+
+        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, destination) : 0f;
+
+        public bool SetDestination(Vector3 target)
+        {
+            destination = target;
+            hasPath = true;
+            return true;
+        }
+
+        internal void Tick(float dt)
+        {
+            velocity = Vector3.zero;
+            if (!enabled || isStopped || !hasPath || dt <= 0) return;
+            Vector3 from = transform.position;
+            transform.position = Vector3.MoveTowards(from, destination, speed * dt);
+            velocity = (transform.position - from) / dt;
+            Vector3 flat = new Vector3(velocity.x, 0, velocity.z);
+            if (updateRotation && flat.sqrMagnitude > 1e-6f) transform.rotation = Quaternion.LookRotation(flat);
+        }
+    }
+}

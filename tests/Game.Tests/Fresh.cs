@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts each test from a new game: engine state cleared, statics re-initialised, an empty save folder.</summary>
+public static class Fresh
+{
+    public static void Game()
+    {
+        Host.Reset();
+        Statics();
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Application.persistentDataPath);
+        UnityEngine.Random.InitState(1);
+    }
+
+    static readonly Type[] stateful = { typeof(SaveData), typeof(GameData), typeof(Warp), typeof(AudioManager) };
+    static Dictionary<FieldInfo, object> initial;
+
+    /// <summary>Puts the game's statics back to their values at start, as a new run of the game would have them.</summary>
+    public static void Statics()
+    {
+        if (initial == null)
+        {
+            initial = new Dictionary<FieldInfo, object>();
+            foreach (Type t in stateful)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                    if (!f.IsLiteral && !f.IsInitOnly) initial[f] = Copy(f.GetValue(null));
+        }
+        foreach (KeyValuePair<FieldInfo, object> entry in initial) entry.Key.SetValue(null, Copy(entry.Value));
+    }
+
+    static object Copy(object value) => value is Array a ? a.Clone() : value;
+}
