@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's navigation (UnityEngine.AI), kept plain: the whole floor is
-// walkable, an agent walks straight to its destination, and sampling answers with the given point.
+// walkable, an agent walks straight across it (keeping its height) to its destination, and sampling
+// answers with the given point.
 namespace UnityEngine.AI
 {
     public struct NavMeshHit
@@ -27,7 +28,9 @@ namespace UnityEngine.AI
         bool hasPath;
         public Vector3 velocity { get; private set; }
 
-        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, destination) : 0f;
+        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, Level(destination)) : 0f;
+
+        Vector3 Level(Vector3 p) => new Vector3(p.x, transform.position.y, p.z);
 
         public bool SetDestination(Vector3 target)
         {
@@ -41,7 +44,7 @@ namespace UnityEngine.AI
             velocity = Vector3.zero;
             if (!enabled || isStopped || !hasPath || dt <= 0) return;
             Vector3 from = transform.position;
-            transform.position = Vector3.MoveTowards(from, destination, speed * dt);
+            transform.position = Vector3.MoveTowards(from, Level(destination), speed * dt);
             velocity = (transform.position - from) / dt;
             Vector3 flat = new Vector3(velocity.x, 0, velocity.z);
             if (updateRotation && flat.sqrMagnitude > 1e-6f) transform.rotation = Quaternion.LookRotation(flat);

@@ -37,3 +37,37 @@ public static class Fresh
 
     static object Copy(object value) => value is Array a ? a.Clone() : value;
 }
+
+/// <summary>Looks up what the example's scene builders made, and drives the frame loop.</summary>
+public static class Scene
+{
+    public static void Load(int buildIndex)
+    {
+        Scenes.Register();
+        Host.LoadScene(buildIndex);
+        Host.Step();
+    }
+
+    public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+
+    public static TestFPS Player => GameObject.FindGameObjectWithTag("Player").GetComponent<TestFPS>();
+
+    public static int Active => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
+
+    /// <summary>Holds a key for one frame.</summary>
+    public static void Press(KeyCode key)
+    {
+        Input.SetKey(key, true);
+        Host.Step();
+        Input.SetKey(key, false);
+        Host.Step();
+    }
+
+    public static void Click(string button)
+    {
+        Input.SetButton(button, true);
+        Host.Step();
+        Input.SetButton(button, false);
+        Host.Step();
+    }
+}
