@@ -9,8 +9,8 @@ public class BitDWTrapDoor : MonoBehaviour
     {
         if (collision.collider.CompareTag("Player"))
         {
-            // The door only turns while open is true, and nothing shown sets it.
-            Debug.Log("asdasdad");
+            // The player standing on the door opens it.
+            open = true;
         }
     }
 

@@ -102,14 +102,13 @@ public class KingBomb : MonoBehaviour
                     else
                     {
                         animator.SetTrigger("shoot");
+                        StartCoroutine(SpawnBulletBills());
                         state = KingBombState.SHOOT;
                     }
                 }
                 break;
             case KingBombState.SHOOT:
-                // A new coroutine starts every frame in SHOOT, so several volleys overlap until
-                // the animator returns to Walk.
-                StartCoroutine(SpawnBulletBills());
+                // The volley started on entering SHOOT; this waits for the animator to return to Walk.
                 if (animator.GetCurrentAnimatorStateInfo(0).IsName("Walk"))
                 {
                     state = KingBombState.FOLLOW;

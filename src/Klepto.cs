@@ -16,6 +16,7 @@ public class Klepto : MonoBehaviour
         {
             if (GameData.inventory[GameData.currentWeaponIndex] == Weapon.SNIPER)
             {
+                hit = true;
                 star.SetActive(false);
                 GameObject.Find("StarManager").GetComponent<StarManager>().StartSpawnStar(starSpawnPos.position, Quaternion.identity, 0);
             }

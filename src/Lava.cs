@@ -18,10 +18,9 @@ public class Lava : MonoBehaviour
         else if (other.CompareTag("BigBully"))
         {
             AudioManager.Instance.Play("Burn");
-            // A BigBully entering destroys this lava object and leaves the bully's dust prefab in
-            // its place.
-            Instantiate(other.GetComponent<BigBully>().dustPrefab, transform.position, Quaternion.identity);
-            Destroy(this.gameObject);
+            // A BigBully entering burns: it is destroyed and leaves its dust prefab in its place.
+            Instantiate(other.GetComponent<BigBully>().dustPrefab, other.transform.position, Quaternion.identity);
+            Destroy(other.gameObject);
         }
     }
 

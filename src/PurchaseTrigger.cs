@@ -288,11 +288,6 @@ public class PurchaseTrigger : MonoBehaviour
                 break;
         }
 
-        // Game state is copied into the save data before it is written to the file, so the unlock
-        // and coin change are both persisted.
-        SaveData.PullFromGameData();
-        SaveData.SaveDataToFile();
-
         // Adds to an existing stack of the same weapon, or else takes the first NONE slot. If
         // neither is found, the item is not added, although coins were already spent.
         for (int i = 0; i < GameData.inventory.Length; i++)
@@ -312,6 +307,11 @@ public class PurchaseTrigger : MonoBehaviour
                 }
             }
         }
+
+        // Game state is copied into the save data before it is written to the file, so the unlock,
+        // the coin change and the new item are all persisted.
+        SaveData.PullFromGameData();
+        SaveData.SaveDataToFile();
     }
 
     /// <summary>

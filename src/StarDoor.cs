@@ -29,9 +29,9 @@ public class StarDoor : MonoBehaviour
         leftDoorOriginalPos = leftDoor.localPosition;
         rightDoorOriginalPos = rightDoor.localPosition;
         leftDoorPos = leftDoor.localPosition + new Vector3(1.3f, 0, 0);
-        // Both open targets are offsets from the left door's start: the left door goes 1.3 right
-        // of itself and the right door goes 1.3 left of the left door.
-        rightDoorPos = leftDoor.localPosition + new Vector3(-1.3f, 0, 0);
+        // Each open target is an offset from that door's own start: the left door goes 1.3 right
+        // of itself and the right door goes 1.3 left of itself.
+        rightDoorPos = rightDoor.localPosition + new Vector3(-1.3f, 0, 0);
     }
 
     void OnTriggerStay(Collider other)

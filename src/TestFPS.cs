@@ -369,8 +369,6 @@ public class TestFPS : MonoBehaviour
             fireTimer-=Time.deltaTime;
         }
         
-        fireTimer -= Time.deltaTime;
-        
         //Health regen
         if (health < 100f)
         {

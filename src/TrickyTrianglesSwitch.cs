@@ -21,8 +21,7 @@ public class TrickyTrianglesSwitch : MonoBehaviour
             timeToNextSound = 0.5f;
             timer = 12;
             Debug.Log(trickyTriangles.transform.localScale.y);
-            // Grows Y scale by a fixed step; the reset below zeroes all axes, so the triangles
-            // vanish afterward.
+            // Grows Y scale by a fixed step; the reset below takes the same step back.
             trickyTriangles.transform.localScale += new Vector3(0, 0.1070638f, 0);
         }
     }
@@ -50,7 +49,7 @@ public class TrickyTrianglesSwitch : MonoBehaviour
         if (pressed && timer <= 0)
         {
             GetComponent<Animator>().SetTrigger("unpress");
-            trickyTriangles.transform.localScale = new Vector3(0, 0, 0);
+            trickyTriangles.transform.localScale -= new Vector3(0, 0.1070638f, 0);
             pressed = false;
         }
     }

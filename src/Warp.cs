@@ -51,10 +51,10 @@ public class Warp : MonoBehaviour
                     case 33: GameData.stageName = "Rainbow Ride"; GameData.missionNames = GameData.rrMissionNames; break;
                     default: break;
                 }
-                // Entering a stage through star select clears the secret count and adds one to
-                // accumulated coins.
+                // Entering a stage through star select clears the secret count and accumulated
+                // coins.
                 GameData.secrets = 0;
-                GameData.accumulatedCoins++;
+                GameData.accumulatedCoins = 0;
                 // Scene 36 is the star-select scene, which then uses currentStageID.
                 SceneManager.LoadScene(36);
             }

@@ -33,8 +33,12 @@ public class WarpTests
     public void StarSelectWarpNamesTheStageAndOpensMissionSelect()
     {
         Warp.previousWarpID = 2;
+        GameData.accumulatedCoins = 5;
+        GameData.secrets = 2;
         Scene.Load(3);
         WalkUntilScene(36);
+        Assert.Equal(0, GameData.accumulatedCoins);
+        Assert.Equal(0, GameData.secrets);
         Assert.Equal(36, Scene.Active);
         Assert.Equal(7, GameData.currentStageID);
         Assert.Equal("Bob-omb Battlefield", GameData.stageName);

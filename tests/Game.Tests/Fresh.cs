@@ -71,3 +71,29 @@ public static class Scene
         Host.Step();
     }
 }
+
+/// <summary>Places a job's objects into the loaded scene, as the stages place them.</summary>
+public static class Place
+{
+    public static T Trigger<T>(string name, Vector3 position, Vector3 size, System.Action<T> wire = null) where T : MonoBehaviour, new()
+    {
+        T result = null;
+        Host.Build(() =>
+        {
+            GameObject go = Scenes.Obj(name, null, position);
+            Scenes.With<BoxCollider>(go, c => { c.isTrigger = true; c.size = size; });
+            result = Scenes.With(go, wire);
+        });
+        return result;
+    }
+
+    /// <summary>A template whose copies can be counted by its tag.</summary>
+    public static GameObject Tagged(string name)
+    {
+        GameObject go = Host.Prefab(Scenes.Obj(name));
+        go.tag = name;
+        return go;
+    }
+
+    public static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
+}
