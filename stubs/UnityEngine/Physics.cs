@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's physics, kept plain: colliders as world bounds (boxes, spheres,
-// capsules as boxes), trigger and collision messages from overlaps each step, raycasts against solid
+// capsules as boxes), trigger and collision messages from overlaps each step (a trigger pair needs a
+// Rigidbody or CharacterController on one side, as in the engine), raycasts against solid
 // colliders, a CharacterController that stops on what it meets, and Rigidbody integration with gravity.
 using System;
 using System.Collections.Generic;
@@ -279,7 +280,7 @@ namespace UnityEngine
                     if (a.gameObject == b.gameObject || ignored.Contains((a, b))) continue;
                     if (a.isTrigger || b.isTrigger)
                     {
-                        if (Overlap(a, b, 0f)) triggers.Add((a, b));
+                        if ((Moves(a) || Moves(b)) && Overlap(a, b, 0f)) triggers.Add((a, b));
                     }
                     else if ((a.attachedRigidbody != null || b.attachedRigidbody != null) && a.attachedRigidbody != b.attachedRigidbody && Overlap(a, b, 0.02f))
                         collisions.Add((a, b));
@@ -307,6 +308,9 @@ namespace UnityEngine
             triggerPairs = triggers;
             collisionPairs = collisions;
         }
+
+        /// <summary>As in the engine, a trigger pair needs a Rigidbody or a CharacterController on one side.</summary>
+        static bool Moves(Collider c) => c is CharacterController || c.attachedRigidbody != null;
 
         static void Send(Collider to, string message, object arg)
         {

@@ -48,6 +48,13 @@ public static class Scene
         Host.Step();
     }
 
+    /// <summary>A stage with no warps or enemies of its own: the player, managers and a floor at 0.</summary>
+    public static void Plain()
+    {
+        Host.RegisterScene(10, () => Scenes.Playable(0f));
+        Load(10);
+    }
+
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
     public static TestFPS Player => GameObject.FindGameObjectWithTag("Player").GetComponent<TestFPS>();
