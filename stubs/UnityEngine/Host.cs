@@ -33,6 +33,7 @@ namespace UnityEngine
             pendingAwake.Clear();
             toDestroy.Clear();
             errors.Clear();
+            Debug.messages.Clear();
             building = 0;
             pendingScene = -1;
             activeScene = -1;

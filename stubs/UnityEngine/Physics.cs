@@ -79,7 +79,15 @@ namespace UnityEngine
         public override Bounds bounds =>
             new Bounds(transform.position + center, new Vector3(2 * radius, height, 2 * radius));
 
-        /// <summary>Moves by motion, stopping on solid colliders; standing on one sets Below.</summary>
+        /// <summary>Solid colliders already inside this one; a move does not stop on them, so it can leave them.</summary>
+        HashSet<Collider> Overlapping()
+        {
+            HashSet<Collider> set = new HashSet<Collider>();
+            foreach (Collider c in Physics.Solids(this)) if (Physics.Overlap(this, c, 0f)) set.Add(c);
+            return set;
+        }
+
+        /// <summary>Moves by motion, stopping on solid colliders it meets; standing on one sets Below.</summary>
         public CollisionFlags Move(Vector3 motion)
         {
             Transform t = transform;
@@ -87,11 +95,12 @@ namespace UnityEngine
             CollisionFlags flags = CollisionFlags.None;
             List<(Collider, Vector3)> hits = new List<(Collider, Vector3)>();
 
+            HashSet<Collider> inside = Overlapping();
             t.position = start + new Vector3(motion.x, 0, motion.z);
             foreach (Collider c in Physics.Solids(this))
             {
                 Bounds me = bounds, b = c.bounds;
-                if (!Physics.Overlap(this, c, 0f)) continue;
+                if (inside.Contains(c) || !Physics.Overlap(this, c, 0f)) continue;
                 float feet = me.min.y;
                 if (b.max.y <= feet + stepOffset)
                     t.position += new Vector3(0, b.max.y - feet + 0.001f, 0);
@@ -103,10 +112,11 @@ namespace UnityEngine
                 hits.Add((c, new Vector3(-motion.x, 0, -motion.z).normalized));
             }
 
+            inside = Overlapping();
             t.position += new Vector3(0, motion.y, 0);
             foreach (Collider c in Physics.Solids(this))
             {
-                if (!Physics.Overlap(this, c, 0f)) continue;
+                if (inside.Contains(c) || !Physics.Overlap(this, c, 0f)) continue;
                 Bounds me = bounds, b = c.bounds;
                 if (motion.y <= 0)
                 {

@@ -103,4 +103,49 @@ public static class Place
     }
 
     public static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
+
+    /// <summary>A detection radius: a sphere trigger with the radius script.</summary>
+    public static GameObject Radius(string name, Vector3 at, float radius, Transform parent = null)
+    {
+        GameObject go = Scenes.Obj(name, parent, at);
+        Scenes.With<SphereCollider>(go, c => { c.isTrigger = true; c.radius = radius; });
+        return go;
+    }
+
+    /// <summary>An enemy body tagged Enemy: a solid box to shoot, a larger trigger box to touch, an Animator.</summary>
+    public static GameObject Body(string name, Vector3 at, Transform parent = null, bool agent = false)
+    {
+        GameObject go = Scenes.Obj(name, parent, at);
+        go.tag = "Enemy";
+        Scenes.With<BoxCollider>(go);
+        Scenes.With<BoxCollider>(go, c => { c.isTrigger = true; c.size = new Vector3(1.6f, 1.6f, 1.6f); });
+        Scenes.With<Animator>(go);
+        Scenes.With<AudioSource>(go);
+        if (agent) Scenes.With<UnityEngine.AI.NavMeshAgent>(go);
+        return go;
+    }
+
+    public static AudioSource Sound(string name) => System.Array.Find(AudioManager.Instance.sounds, s => s.name == name).source;
+
+    /// <summary>How many HitByRay messages each weapon takes to remove a fresh enemy (0: none within 20).</summary>
+    public static void HitsToKill(System.Func<GameObject> spawn, params (Weapon weapon, int hits)[] table)
+    {
+        foreach ((Weapon weapon, int hits) in table)
+        {
+            GameObject enemy = null;
+            Host.Build(() => enemy = spawn());
+            Host.Step();
+            GameData.inventory[GameData.currentWeaponIndex] = weapon;
+            int n = 0;
+            while (enemy != null && n < 20)
+            {
+                enemy.SendMessage("HitByRay");
+                Host.Step();
+                n++;
+            }
+            Assert.True((enemy == null ? n : 0) == hits, weapon + " took " + (enemy == null ? n : 0) + " hits, not " + hits);
+            if (enemy != null) UnityEngine.Object.Destroy(enemy.transform.root.gameObject);
+            Host.Step();
+        }
+    }
 }
