@@ -245,7 +245,9 @@ public static class Scenes
     static GameObject MinePrefab()
     {
         GameObject mine = Host.Prefab(Obj("MushroomMine"));
+        mine.tag = "Mine";
         With<SphereCollider>(mine, c => { c.isTrigger = true; c.radius = 1f; });
+        With<Rigidbody>(mine, r => r.isKinematic = true);
         With<MushroomMine>(mine);
         return mine;
     }

@@ -46,3 +46,298 @@ public class KingBobOmbTests
         Assert.Equal(3, Place.Count("BulletBill"));
     }
 }
+
+[Collection("Engine")]
+public class KingBobOmbFightTests
+{
+    public KingBobOmbFightTests() => Fresh.Game();
+
+    static void CloseDialogue()
+    {
+        TextManager tm = Scene.Get<TextManager>("TextManager");
+        for (int i = 0; i < 20 && tm.textActive; i++) Scene.Press(KeyCode.Space);
+        Host.Step();
+    }
+
+    [Fact]
+    public void IntroFightThreeMinesAndTheStar()
+    {
+        Scene.Plain();
+        KingBomb king = null;
+        BattleTrigger arena = Place.Trigger<BattleTrigger>("Arena", new Vector3(0, 1, 20), new Vector3(20, 4, 20));
+        Host.Build(() =>
+        {
+            GameObject go = Scenes.Obj("KingBobOmb", null, new Vector3(0, 1, 25));
+            Scenes.With<SphereCollider>(go, c => { c.isTrigger = true; c.radius = 12f; });
+            Scenes.With<NavMeshAgent>(go);
+            Scenes.With<Animator>(go);
+            king = Scenes.With<KingBomb>(go, k =>
+            {
+                k.bossMusic = Scenes.Source(Scenes.Obj("BossMusic"), "Boss");
+                k.bossMusicIntro = Scenes.Source(Scenes.Obj("BossIntro"), "BossIntro");
+                k.bulletBillPrefab = Place.Tagged("BulletBill");
+                k.spawnPos = k.starSpawnPos = Scenes.Obj("Spawn", go.transform, new Vector3(0, 1, 1)).transform;
+            });
+        });
+        Host.Step();
+        Scene.Player.transform.position = new Vector3(0, 1, 14);
+        Host.Step();
+        Assert.True(arena.playerInTrigger);
+        Assert.Equal(KingBombState.TALK, king.state);
+        Assert.True(king.bossMusicIntro.isPlaying);
+        Assert.False(Scene.Get<AudioSource>("Music").isPlaying);
+
+        CloseDialogue();
+        Assert.Equal(KingBombState.STOMP, king.state);
+        Assert.True(king.bossMusic.isPlaying);
+        Assert.False(king.bossMusicIntro.isPlaying);
+        king.GetComponent<Animator>().Play("Walk");
+        Host.Step();
+        Assert.Equal(KingBombState.FOLLOW, king.state);
+
+        GameObject mine = GameObject.FindGameObjectWithTag("Player").GetComponent<TestFPS>().mushroomMinePrefab;
+        for (int hit = 0; hit < 3; hit++)
+        {
+            king.GetComponent<Animator>().Play("Hit");
+            UnityEngine.Object.Instantiate(mine, king.transform.position, Quaternion.identity);
+            Host.Step();
+            Assert.Equal(2 - hit, king.health);
+            Host.Step();
+            Assert.Null(GameObject.Find("MushroomMine(Clone)"));
+            king.GetComponent<Animator>().Play("Walk");
+            Host.Step();
+        }
+        Assert.Equal(KingBombState.KILLED, king.state);
+        CloseDialogue();
+        Assert.True(king == null);
+        Assert.Equal(0, GameObject.Find("Star(Clone)").GetComponent<Star>().id);
+
+        Scene.Player.transform.position = new Vector3(0, 1, -20);
+        Host.Step();
+        Assert.False(arena.playerInTrigger);
+    }
+}
+
+[Collection("Engine")]
+public class WhompKingTests
+{
+    public WhompKingTests() => Fresh.Game();
+
+    [Fact]
+    public void ThreeGroundPoundsOnItsBackDefeatTheWhompKing()
+    {
+        Scene.Plain();
+        WhompKing king = null;
+        Transform back = null;
+        Host.Build(() =>
+        {
+            GameObject radius = Place.Radius("WhompKingRadius", new Vector3(0, 1, 20), 12f);
+            Scenes.With<WhompKingRadius>(radius);
+            GameObject body = Scenes.Obj("WhompKing", radius.transform);
+            Scenes.With<NavMeshAgent>(body);
+            Scenes.With<Animator>(body);
+            Scenes.With<AudioSource>(body);
+            king = Scenes.With<WhompKing>(body, k =>
+            {
+                k.bossMusic = Scenes.Source(Scenes.Obj("BossMusic"), "Boss");
+                k.bossMusicIntro = Scenes.Source(Scenes.Obj("BossIntro"), "BossIntro");
+                k.dustPoof = Place.Tagged("Dust");
+                k.starSpawnPos = radius.transform;
+            });
+            GameObject attack = Scenes.Obj("AttackCheck", body.transform, new Vector3(0, 0, 2f));
+            Scenes.With<BoxCollider>(attack, c => { c.isTrigger = true; c.size = new Vector3(3, 3, 2); });
+            Scenes.With<WhompKingAttackCheck>(attack);
+            GameObject pound = Scenes.Obj("GroundPoundCheck", null, new Vector3(0, 0.5f, 40));
+            Scenes.With<BoxCollider>(pound, c => { c.isTrigger = true; c.size = new Vector3(3, 1, 3); });
+            Scenes.With<WhompKingGroundPoundCheck>(pound);
+            pound.transform.SetParent(body.transform, true);
+            back = pound.transform;
+        });
+        Host.Step();
+        Scene.Player.transform.position = new Vector3(0, 1, 9);
+        Host.Step();
+        Assert.Equal(WhompKingState.TALKTOPLAYER, king.state);
+        Assert.True(king.bossMusicIntro.isPlaying);
+        for (int i = 0; i < 20 && king.tm.textActive; i++) Scene.Press(KeyCode.Space);
+        Host.Step();
+        Assert.Equal(WhompKingState.GOTOPLAYER, king.state);
+        Assert.True(king.bossMusic.isPlaying);
+
+        for (int round = 0; round < 3; round++)
+        {
+            for (int i = 0; i < 300 && king.state != WhompKingState.WAIT; i++) Host.Step();
+            Assert.Equal(WhompKingState.WAIT, king.state);
+            Assert.False(king.agent.enabled);
+            Scene.Player.transform.position = back.position + new Vector3(0, 3, 0);
+            Host.Step();
+            Scene.Press(KeyCode.LeftControl);
+            for (int i = 0; i < 100 && Scene.Player.groundPounding; i++) Host.Step();
+            Assert.Equal(2 - round, king.health);
+            if (round < 2)
+            {
+                for (int i = 0; i < 100 && king.state != WhompKingState.GOTOPLAYER; i++) Host.Step();
+                Assert.True(king.agent.enabled);
+                Scene.Player.transform.position = king.transform.position + king.transform.forward * 3f;
+            }
+        }
+        Assert.Equal(WhompKingState.DEFEATED, king.state);
+        for (int i = 0; i < 20 && king.tm.textActive; i++) Scene.Press(KeyCode.Space);
+        Host.Step();
+        Assert.True(king == null);
+        Assert.Equal(1, Place.Count("Dust"));
+        Assert.Equal(0, GameObject.Find("Star(Clone)").GetComponent<Star>().id);
+        Assert.True(Scene.Get<AudioSource>("Music").isPlaying);
+    }
+
+    [Fact]
+    public void WhompKingCrushesAPlayerUnderItWhileAttacking()
+    {
+        GameData.currentStageID = 8;
+        Scene.Plain();
+        WhompKing king = null;
+        Host.Build(() =>
+        {
+            GameObject body = Scenes.Obj("WhompKing", null, new Vector3(0, 1, 20));
+            Scenes.With<BoxCollider>(body, c => { c.isTrigger = true; c.size = new Vector3(4, 4, 4); });
+            Scenes.With<NavMeshAgent>(body);
+            king = Scenes.With<WhompKing>(body, k => k.bossMusic = Scenes.Source(Scenes.Obj("BossMusic"), "Boss"));
+        });
+        king.state = WhompKingState.ATTACK;
+        king.attackRot = new Vector3(90, 0, 0);
+        Host.Step();
+        Scene.Player.transform.position = new Vector3(0, 1, 19);
+        Host.Step();
+        Assert.True(Scene.Player.crushedPanel.activeSelf);
+        Host.Run(3.9f);
+        Assert.Equal(3, Scene.Active);
+    }
+}
+
+[Collection("Engine")]
+public class BowserTests
+{
+    public BowserTests() => Fresh.Game();
+
+    static GigaBowser Bowser(BowserType type)
+    {
+        GigaBowser bowser = null;
+        Host.Build(() =>
+        {
+            Scenes.Source(Scenes.Obj("CreditsMusic"), "Credits");
+            Scenes.Source(Scenes.Obj("ThankYouSoMuch"), "ThankYou");
+            GameObject go = Scenes.Obj("Bowser", null, new Vector3(0, 1, 20));
+            Scenes.With<SphereCollider>(go, c => { c.isTrigger = true; c.radius = 1.5f; });
+            Scenes.With<NavMeshAgent>(go);
+            Scenes.With<Animator>(go);
+            GameObject bar = Scenes.Obj("HealthBar");
+            GameObject star = Place.Tagged("CreditsStar");
+            Scenes.With<SphereCollider>(star, c => { c.isTrigger = true; c.radius = 1f; });
+            Scenes.With<CreditsPowerStar>(star);
+            bowser = Scenes.With<GigaBowser>(go, b =>
+            {
+                b.bowserType = type;
+                b.renderers = new[] { Scenes.With<SkinnedMeshRenderer>(Scenes.Obj("BowserMesh", go.transform)) };
+                b.healthBar = bar;
+                b.healthBarImage = Scenes.With<UnityEngine.UI.Image>(bar);
+                b.slider = Scenes.With<UnityEngine.UI.Slider>(bar);
+                b.gradient = new Gradient { colors = new[] { new Color(1, 0, 0, 1), new Color(0, 1, 0, 1) } };
+                b.slashHitbox = Scenes.Inactive(Scenes.Obj("Slash", go.transform, new Vector3(0, 0, 2)));
+                b.firePrefab = Place.Tagged("Fire");
+                b.largeBloodPrefab = Place.Tagged("Blood");
+                b.downstairsKeyPrefab = Place.Tagged("DownstairsKey");
+                b.upstairsKeyPrefab = Place.Tagged("UpstairsKey");
+                b.creditsStarPrefab = star;
+            });
+        });
+        Host.Run(0.3f);
+        return bowser;
+    }
+
+    [Fact]
+    public void BowserTalksFightsAndDropsTheDownstairsKey()
+    {
+        Scene.Plain();
+        GigaBowser bowser = Bowser(BowserType.DARKWORLD);
+        TextManager tm = Scene.Get<TextManager>("TextManager");
+        Assert.True(tm.textActive);
+        Assert.Equal(300f, bowser.slider.maxValue);
+        for (int i = 0; i < 20 && tm.textActive; i++) Scene.Press(KeyCode.Space);
+        Host.Step();
+        Assert.Equal(BowserState.FOLLOW, bowser.state);
+        Assert.Contains("walk", bowser.animator.triggers);
+        for (int i = 0; i < 300 && Scene.Player.health == 100f; i++) Host.Step();
+        Assert.Equal(30f, Scene.Player.health);
+        Assert.Equal(BowserState.WAIT, bowser.state);
+        Host.Run(2.1f);
+        Assert.Equal(BowserState.FOLLOW, bowser.state);
+
+        GameData.inventory[0] = Weapon.ROCKETLAUNCHER;
+        bowser.gameObject.SendMessage("HitByRay");
+        Assert.Equal(292f, bowser.slider.value);
+        for (int i = 0; i < 20; i++) bowser.gameObject.SendMessage("HitByMine");
+        Assert.Equal(BowserState.KILLED, bowser.state);
+        Assert.False(bowser.healthBar.activeSelf);
+        Assert.False(bowser.renderers[0].enabled);
+        Assert.False(bowser.GetComponent<SphereCollider>().enabled);
+        Assert.Equal(1, Place.Count("Blood"));
+        for (int i = 0; i < 20 && tm.textActive; i++) Scene.Press(KeyCode.Space);
+        Host.Step();
+        Assert.True(bowser == null);
+        Assert.Equal(1, Place.Count("DownstairsKey"));
+    }
+
+    [Fact]
+    public void FollowEndsInFireOrASlashUntilTheAnimatorIsIdle()
+    {
+        Scene.Plain();
+        GigaBowser bowser = Bowser(BowserType.FIRESEA);
+        Scene.Player.transform.position = new Vector3(0, 1, -40);
+        for (int i = 0; i < 20 && Scene.Get<TextManager>("TextManager").textActive; i++) Scene.Press(KeyCode.Space);
+        bool fire = false, slash = false;
+        int fires = 0;
+        for (int i = 0; i < 3000 && !(fire && slash); i++)
+        {
+            Host.Step();
+            if (bowser.state == BowserState.BREATHFIRE && Place.Count("Fire") > fires)
+            {
+                fires = Place.Count("Fire");
+                Assert.Equal(0, fires % 3);
+                fire = true;
+                bowser.animator.Play("BowserIdle");
+                Host.Step();
+                Assert.Equal(BowserState.FOLLOW, bowser.state);
+                bowser.animator.Play("Walk");
+            }
+            if (bowser.state == BowserState.SLASH && bowser.slashHitbox.activeSelf)
+            {
+                slash = true;
+                bowser.animator.Play("BowserIdle");
+                Host.Step();
+                Assert.False(bowser.slashHitbox.activeSelf);
+                bowser.animator.Play("Walk");
+            }
+            Scene.Player.transform.position = new Vector3(0, 1, -40);
+        }
+        Assert.True(fire && slash);
+        Assert.Equal(600f, bowser.slider.maxValue);
+    }
+
+    [Fact]
+    public void LastBowserLeavesTheCreditsStar()
+    {
+        Scene.Plain();
+        GigaBowser bowser = Bowser(BowserType.SKY);
+        TextManager tm = Scene.Get<TextManager>("TextManager");
+        for (int i = 0; i < 20 && tm.textActive; i++) Scene.Press(KeyCode.Space);
+        for (int i = 0; i < 67; i++) bowser.gameObject.SendMessage("HitByMine");
+        for (int i = 0; i < 20 && tm.textActive; i++) Scene.Press(KeyCode.Space);
+        Host.Step();
+        GameObject star = GameObject.FindGameObjectWithTag("CreditsStar");
+        Scene.Player.transform.position = star.transform.position;
+        Host.Step();
+        Assert.True(Scene.Get<AudioSource>("CreditsMusic").isPlaying);
+        Assert.True(Scene.Get<AudioSource>("ThankYouSoMuch").isPlaying);
+        Host.Step();
+        Assert.Equal(0, Place.Count("CreditsStar"));
+    }
+}
