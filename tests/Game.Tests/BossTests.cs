@@ -341,3 +341,133 @@ public class BowserTests
         Assert.Equal(0, Place.Count("CreditsStar"));
     }
 }
+
+[Collection("Engine")]
+public class CharacterTests
+{
+    public CharacterTests() => Fresh.Game();
+
+    static TextManager Tm => Scene.Get<TextManager>("TextManager");
+
+    static void Close()
+    {
+        for (int i = 0; i < 30 && Tm.textActive; i++) Scene.Press(KeyCode.Space);
+        Host.Step();
+    }
+
+    static KoopaTheQuick Koopa(Vector3 flagAt)
+    {
+        KoopaTheQuick koopa = null;
+        Host.Build(() =>
+        {
+            GameObject go = Scenes.Obj("KoopaTheQuick", null, new Vector3(0, 1, 2));
+            go.tag = "KoopaTheQuick";
+            Scenes.With<BoxCollider>(go, c => { c.isTrigger = true; c.size = new Vector3(4, 3, 4); });
+            Scenes.With<Rigidbody>(go, r => r.isKinematic = true);
+            Scenes.With<NavMeshAgent>(go, a => a.speed = 5f);
+            Scenes.With<Animator>(go);
+            Scenes.With<LookAtRadius>(go, l => l.enabled = false);
+            koopa = Scenes.With<KoopaTheQuick>(go, k =>
+            {
+                k.runPosition = Scenes.Obj("RunPosition", null, flagAt + new Vector3(0, 0, 4)).transform;
+                k.starSpawnPos = Scenes.Obj("KoopaStarSpawn", null, new Vector3(0, 2, 0)).transform;
+            });
+        });
+        Place.Trigger<KoopaTheQuickFlag>("Flag", flagAt, new Vector3(2, 3, 2));
+        Place.Trigger<KTQLose>("KTQLose", flagAt + new Vector3(0, 0, 4), new Vector3(2, 3, 2));
+        Host.Step();
+        return koopa;
+    }
+
+    [Fact]
+    public void KoopaTheQuickRacesAndGivesHisStarWhenBeaten()
+    {
+        Scene.Plain();
+        KoopaTheQuick koopa = Koopa(new Vector3(0, 1, 60));
+        Scene.Press(KeyCode.E);
+        Assert.True(Tm.textActive);
+        Close();
+        Assert.Contains("run", koopa.GetComponent<Animator>().triggers);
+        Host.Run(1f);
+        Assert.True(koopa.transform.position.z > 5f);
+
+        Scene.Player.transform.position = new Vector3(0, 1, 60);
+        Host.Step();
+        Assert.True(GameObject.Find("Flag").GetComponent<KoopaTheQuickFlag>().playerTouch);
+        for (int i = 0; i < 800 && !koopa.raceFinished; i++) Host.Step();
+        Assert.True(koopa.raceFinished);
+        Assert.False(GameObject.Find("Flag").GetComponent<KoopaTheQuickFlag>().koopaWin);
+        Assert.True(koopa.GetComponent<LookAtRadius>().enabled);
+        Host.Step();
+        Assert.Contains("idle", koopa.GetComponent<Animator>().triggers);
+
+        Scene.Player.transform.position = koopa.transform.position;
+        Host.Step();
+        Scene.Press(KeyCode.E);
+        Close();
+        Assert.True(koopa.starGiven);
+        Assert.Equal(1, GameObject.Find("Star(Clone)").GetComponent<Star>().id);
+        Host.Run(4.1f);
+        Scene.Press(KeyCode.E);
+        Assert.Equal("Still can't believe it.", Tm.activeTextStrings[0]);
+    }
+
+    [Fact]
+    public void KoopaReachingTheFlagFirstWins()
+    {
+        Scene.Plain();
+        KoopaTheQuick koopa = Koopa(new Vector3(0, 1, 20));
+        Scene.Press(KeyCode.E);
+        Close();
+        for (int i = 0; i < 400 && !koopa.raceFinished; i++) Host.Step();
+        Assert.True(GameObject.Find("Flag").GetComponent<KoopaTheQuickFlag>().koopaWin);
+    }
+
+    [Fact]
+    public void MotherPenguinGivesHerStarForHerBaby()
+    {
+        Scene.Plain();
+        GameObject baby = null;
+        Place.Trigger<MotherPenguin>("MotherPenguin", new Vector3(0, 1, 0), new Vector3(4, 3, 4), m => m.starSpawnPos = m.transform);
+        Host.Build(() =>
+        {
+            baby = Scenes.Obj("BabyPenguin", null, new Vector3(0, 2f, 8));
+            baby.tag = "Breakable";
+            Scenes.With<BoxCollider>(baby, c => c.size = new Vector3(1, 4, 1));
+            Scenes.With<Rigidbody>(baby);
+            Scenes.With<BabyPenguin>(baby);
+        });
+        Host.Step();
+        Scene.Press(KeyCode.E);
+        Assert.StartsWith("My oh my, I've lost", Tm.activeTextStrings[0]);
+        Close();
+
+        Scene.Player.transform.position = new Vector3(0, 1, 12);
+        Input.SetAxis("Mouse X", 90f);
+        Host.Step();
+        Input.SetAxis("Mouse X", 0f);
+        GameData.inventory[0] = Weapon.PISTOL;
+        Host.Run(0.5f);
+        Scene.Click("Fire1");
+        for (int i = 0; i < 200 && !Tm.textActive; i++) Host.Step();
+        Assert.StartsWith("Oh... you found my daughter.", Tm.activeTextStrings[0]);
+        Close();
+        Assert.Equal(1, GameObject.Find("Star(Clone)").GetComponent<Star>().id);
+    }
+
+    [Fact]
+    public void UkikiTalksThenGivesStarOne()
+    {
+        Scene.Plain();
+        Place.Trigger<Ukiki>("Ukiki", new Vector3(0, 1, 10), new Vector3(2, 3, 2), u => u.starSpawnPos = u.transform);
+        Host.Step();
+        Scene.Player.transform.position = new Vector3(0, 1, 10);
+        Host.Step();
+        Assert.True(Tm.textActive);
+        Close();
+        Assert.Equal(1, GameObject.Find("Star(Clone)").GetComponent<Star>().id);
+        Host.Run(4.1f);
+        Scene.Press(KeyCode.E);
+        Assert.Equal("Make sure to love your pets. They have emotions too.", Tm.activeTextStrings[0]);
+    }
+}
