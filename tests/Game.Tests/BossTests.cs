@@ -401,6 +401,7 @@ public class CharacterTests
         Host.Step();
         Assert.Contains("idle", koopa.GetComponent<Animator>().triggers);
 
+        Host.Run(1f);
         Scene.Player.transform.position = koopa.transform.position;
         Host.Step();
         Scene.Press(KeyCode.E);
