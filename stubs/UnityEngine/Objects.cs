@@ -49,8 +49,6 @@ namespace UnityEngine
         internal bool isTemplate;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -59,7 +57,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public bool activeSelf => activeSelf_;
         public bool activeInHierarchy
         {
@@ -304,8 +301,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { Transform t = this; while (t.parent_ != null) t = t.parent_; return t; } }
-        public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
 
         public Vector3 lossyScale => parent_ == null ? localScale : Vector3.Scale(parent_.lossyScale, localScale);
 
@@ -358,20 +353,6 @@ namespace UnityEngine
             Quaternion q = Quaternion.AngleAxis(angle, axis);
             position = point + q * (position - point);
             rotation = q * rotation;
-        }
-
-        /// <summary>A child by name, or by a "child/grandchild" path.</summary>
-        public Transform Find(string path)
-        {
-            Transform t = this;
-            foreach (string part in path.Split('/'))
-            {
-                Transform next = null;
-                foreach (Transform c in t.children) if (c.name == part) { next = c; break; }
-                if (next == null) return null;
-                t = next;
-            }
-            return t;
         }
     }
 

@@ -93,7 +93,7 @@ namespace UnityEngine
             Transform t = transform;
             Vector3 start = t.position;
             CollisionFlags flags = CollisionFlags.None;
-            List<(Collider, Vector3)> hits = new List<(Collider, Vector3)>();
+            List<Collider> hits = new List<Collider>();
 
             HashSet<Collider> inside = Overlapping();
             t.position = start + new Vector3(motion.x, 0, motion.z);
@@ -109,7 +109,7 @@ namespace UnityEngine
                     t.position = new Vector3(start.x, t.position.y, start.z);
                     flags |= CollisionFlags.Sides;
                 }
-                hits.Add((c, new Vector3(-motion.x, 0, -motion.z).normalized));
+                hits.Add(c);
             }
 
             inside = Overlapping();
@@ -122,25 +122,21 @@ namespace UnityEngine
                 {
                     t.position += new Vector3(0, b.max.y - me.min.y + 0.001f, 0);
                     flags |= CollisionFlags.Below;
-                    hits.Add((c, Vector3.up));
+                    hits.Add(c);
                 }
                 else
                 {
                     t.position -= new Vector3(0, me.max.y - b.min.y + 0.001f, 0);
                     flags |= CollisionFlags.Above;
-                    hits.Add((c, Vector3.down));
+                    hits.Add(c);
                 }
             }
 
             isGrounded = (flags & CollisionFlags.Below) != 0;
             velocity = Time.deltaTime > 0 ? (t.position - start) / Time.deltaTime : Vector3.zero;
-            foreach ((Collider c, Vector3 normal) in hits)
+            foreach (Collider c in hits)
             {
-                ControllerColliderHit hit = new ControllerColliderHit
-                {
-                    controller = this, collider = c, normal = normal, moveDirection = motion.normalized,
-                    point = c.bounds.center
-                };
+                ControllerColliderHit hit = new ControllerColliderHit { collider = c, point = c.bounds.center };
                 Host.SendMessageQuiet(gameObject, "OnControllerColliderHit", hit);
             }
             return flags;
@@ -149,11 +145,8 @@ namespace UnityEngine
 
     public class ControllerColliderHit
     {
-        public CharacterController controller;
         public Collider collider;
-        public Vector3 point, normal, moveDirection;
-        public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
+        public Vector3 point;
     }
 
     public class Rigidbody : Component
@@ -164,7 +157,6 @@ namespace UnityEngine
         public bool useGravity = true;
 
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
-        public Vector3 position { get => transform.position; set => transform.position = value; }
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
@@ -208,9 +200,7 @@ namespace UnityEngine
     public class Collision
     {
         public Collider collider;
-        public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.attachedRigidbody != null ? collider.attachedRigidbody.transform : collider.transform;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
     }
 
     public struct RaycastHit

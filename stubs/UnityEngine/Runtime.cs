@@ -62,7 +62,6 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => frame.Contains("key:" + key);
         public static bool GetKeyDown(KeyCode key) => Down("key:" + key);
-        public static bool GetButton(string button) => frame.Contains("button:" + button);
         public static bool GetButtonDown(string button) => Down("button:" + button);
         public static bool GetButtonUp(string button) => Up("button:" + button);
         public static bool GetMouseButtonDown(int button) => Down("mouse:" + button);
@@ -73,13 +72,11 @@ namespace UnityEngine
     {
         /// <summary>Every message logged, for the host to read.</summary>
         public static readonly List<string> messages = new List<string>();
-        public static bool echo;
 
         public static void Log(object message)
         {
             string text = message?.ToString() ?? "Null";
             messages.Add(text);
-            if (echo) Console.WriteLine("[log] " + text);
         }
     }
 
@@ -115,7 +112,7 @@ namespace UnityEngine
         internal static void Reset() => SetResolution(1920, 1080, true);
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
+    public enum CursorLockMode { None, Locked }
 
     public static class Cursor
     {

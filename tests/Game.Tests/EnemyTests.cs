@@ -88,14 +88,8 @@ public class GoombaTests
         goomba.gameObject.SendMessage("HitByMine");
         Host.Step();
         Assert.True(goomba == null);
-        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Untagged").Length - CountUntaggedBesidesCoins());
-    }
-
-    static int CountUntaggedBesidesCoins()
-    {
-        int n = 0;
-        foreach (GameObject go in GameObject.FindGameObjectsWithTag("Untagged")) if (go.name != "Coin(Clone)") n++;
-        return n;
+        Assert.Equal(2, System.Array.FindAll(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "Coin(Clone)").Length);
+        Assert.NotNull(GameObject.Find("Blood(Clone)"));
     }
 
     [Fact]
@@ -513,8 +507,7 @@ public class WalkerTests
         Place.HitsToKill(() =>
         {
             GameObject radius = Place.Radius("ScuttleBugRadius", new Vector3(0, 1, 30), 2f);
-            Scenes.With<ScuttleBug>(Place.Body("ScuttleBug", Vector3.zero, radius.transform, true), b => b.coinPrefab = b.bloodPS = Place.Tagged("Drop"));
-            return radius.transform.GetChild(0).gameObject;
+            return Scenes.With<ScuttleBug>(Place.Body("ScuttleBug", Vector3.zero, radius.transform, true), b => b.coinPrefab = b.bloodPS = Place.Tagged("Drop")).gameObject;
         }, common);
         Assert.Equal(30, Place.Count("Drop"));
         Place.HitsToKill(() =>
@@ -562,8 +555,8 @@ public class ShooterTests
         GameObject dust = Place.Tagged(tag + "Dust");
         Scenes.With(shot, (T p) =>
         {
-            if (p is DirectionalProjectile d) { d.speed = speed; d.time = 3f; d.damage = -20f; d.dustPrefab = dust; }
-            if (p is HarmProjectile h) { h.speed = speed; h.time = 3f; h.damage = -20f; h.dustPrefab = dust; }
+            HarmProjectile h = p as HarmProjectile;
+            h.speed = speed; h.time = 3f; h.damage = -20f; h.dustPrefab = dust;
         });
         return shot;
     }

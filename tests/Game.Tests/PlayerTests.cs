@@ -229,7 +229,6 @@ public class WeaponTests
         Hold(Weapon.SNIPER);
         Scene.Load(2);
         TestFPS player = Scene.Player;
-        BBHBookShelf shelf = null;
         Host.Build(() =>
         {
             GameObject target = Scenes.Obj("Target", null, new Vector3(0, 1.8f, 30));
