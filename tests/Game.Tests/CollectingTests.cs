@@ -632,6 +632,16 @@ public class SwitchTests
         });
         Host.Run(1f);
         Assert.InRange(door.eulerAngles.z, 8f, 11f);
+
+        Host.Build(() =>
+        {
+            GameObject red = Scenes.Obj("RedSwitch", null, new Vector3(0, 29.78f, 0));
+            Scenes.With<BoxCollider>(red, c => c.size = new Vector3(2, 0.2f, 2));
+            Scenes.With<Rigidbody>(red, r => r.isKinematic = true);
+            Scenes.With<RedSwitch>(red);
+        });
+        Host.Step();
+        Assert.Contains("Player", Debug.messages);
     }
 }
 
