@@ -106,10 +106,11 @@ namespace UnityEngine
             RunStarts();
             foreach (MonoBehaviour mb in Behaviours()) Call(mb, "Update");
             foreach (Component c in AllComponents()) if (c is UnityEngine.AI.NavMeshAgent agent) agent.Tick(Time.deltaTime);
-            foreach (MonoBehaviour mb in Behaviours())
+            // Coroutines go on while their behaviour is disabled; an inactive object stops them.
+            foreach (MonoBehaviour mb in Behaviours(true))
                 foreach (Coroutine co in mb.coroutines.ToArray())
                     if (!co.done && co.waitUntil <= Time.time) Run(() => co.Advance());
-            foreach (MonoBehaviour mb in Behaviours()) mb.coroutines.RemoveAll(co => co.done);
+            foreach (MonoBehaviour mb in Behaviours(true)) mb.coroutines.RemoveAll(co => co.done);
             foreach (MonoBehaviour mb in Behaviours()) Call(mb, "LateUpdate");
             FlushDestroys();
             if (pendingScene >= 0)
@@ -155,12 +156,12 @@ namespace UnityEngine
                         if (!c.destroyed) yield return c;
         }
 
-        /// <summary>Enabled behaviours on active scene objects, as a snapshot.</summary>
-        static List<MonoBehaviour> Behaviours()
+        /// <summary>Enabled (or all) behaviours on active scene objects, as a snapshot.</summary>
+        static List<MonoBehaviour> Behaviours(bool disabledToo = false)
         {
             List<MonoBehaviour> list = new List<MonoBehaviour>();
             foreach (Component c in AllComponents())
-                if (c is MonoBehaviour mb && mb.enabled) list.Add(mb);
+                if (c is MonoBehaviour mb && (mb.enabled || disabledToo)) list.Add(mb);
             return list;
         }
 

@@ -19,7 +19,7 @@ public static class Fresh
         UnityEngine.Random.InitState(1);
     }
 
-    static readonly Type[] stateful = { typeof(SaveData), typeof(GameData), typeof(Warp), typeof(AudioManager) };
+    static readonly Type[] stateful = { typeof(SaveData), typeof(GameData), typeof(Warp), typeof(AudioManager), typeof(InvisibleWarp), typeof(WaterFogCheck), typeof(PyramidTop) };
     static Dictionary<FieldInfo, object> initial;
 
     /// <summary>Puts the game's statics back to their values at start, as a new run of the game would have them.</summary>
