@@ -108,7 +108,8 @@ public class KingBomb : MonoBehaviour
                 }
                 break;
             case KingBombState.SHOOT:
-                // The volley started on entering SHOOT; this waits for the animator to return to Walk.
+                // The volley started on entering SHOOT; this only waits for the animator to return
+                // to Walk.
                 if (animator.GetCurrentAnimatorStateInfo(0).IsName("Walk"))
                 {
                     state = KingBombState.FOLLOW;
