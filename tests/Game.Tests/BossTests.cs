@@ -52,13 +52,6 @@ public class KingBobOmbFightTests
 {
     public KingBobOmbFightTests() => Fresh.Game();
 
-    static void CloseDialogue()
-    {
-        TextManager tm = Scene.Get<TextManager>("TextManager");
-        for (int i = 0; i < 20 && tm.textActive; i++) Scene.Press(KeyCode.Space);
-        Host.Step();
-    }
-
     [Fact]
     public void IntroFightThreeMinesAndTheStar()
     {
@@ -87,7 +80,7 @@ public class KingBobOmbFightTests
         Assert.True(king.bossMusicIntro.isPlaying);
         Assert.False(Scene.Get<AudioSource>("Music").isPlaying);
 
-        CloseDialogue();
+        Scene.CloseDialogue();
         Assert.Equal(KingBombState.STOMP, king.state);
         Assert.True(king.bossMusic.isPlaying);
         Assert.False(king.bossMusicIntro.isPlaying);
@@ -108,7 +101,7 @@ public class KingBobOmbFightTests
             Host.Step();
         }
         Assert.Equal(KingBombState.KILLED, king.state);
-        CloseDialogue();
+        Scene.CloseDialogue();
         Assert.True(king == null);
         Assert.Equal(0, GameObject.Find("Star(Clone)").GetComponent<Star>().id);
 
@@ -158,8 +151,7 @@ public class WhompKingTests
         Host.Step();
         Assert.Equal(WhompKingState.TALKTOPLAYER, king.state);
         Assert.True(king.bossMusicIntro.isPlaying);
-        for (int i = 0; i < 20 && king.tm.textActive; i++) Scene.Press(KeyCode.Space);
-        Host.Step();
+        Scene.CloseDialogue();
         Assert.Equal(WhompKingState.GOTOPLAYER, king.state);
         Assert.True(king.bossMusic.isPlaying);
 
@@ -181,8 +173,7 @@ public class WhompKingTests
             }
         }
         Assert.Equal(WhompKingState.DEFEATED, king.state);
-        for (int i = 0; i < 20 && king.tm.textActive; i++) Scene.Press(KeyCode.Space);
-        Host.Step();
+        Scene.CloseDialogue();
         Assert.True(king == null);
         Assert.Equal(1, Place.Count("Dust"));
         Assert.Equal(0, GameObject.Find("Star(Clone)").GetComponent<Star>().id);
@@ -261,8 +252,7 @@ public class BowserTests
         TextManager tm = Scene.Get<TextManager>("TextManager");
         Assert.True(tm.textActive);
         Assert.Equal(300f, bowser.slider.maxValue);
-        for (int i = 0; i < 20 && tm.textActive; i++) Scene.Press(KeyCode.Space);
-        Host.Step();
+        Scene.CloseDialogue();
         Assert.Equal(BowserState.FOLLOW, bowser.state);
         Assert.Contains("walk", bowser.animator.triggers);
         for (int i = 0; i < 300 && Scene.Player.health == 100f; i++) Host.Step();
@@ -280,8 +270,7 @@ public class BowserTests
         Assert.False(bowser.renderers[0].enabled);
         Assert.False(bowser.GetComponent<SphereCollider>().enabled);
         Assert.Equal(1, Place.Count("Blood"));
-        for (int i = 0; i < 20 && tm.textActive; i++) Scene.Press(KeyCode.Space);
-        Host.Step();
+        Scene.CloseDialogue();
         Assert.True(bowser == null);
         Assert.Equal(1, Place.Count("DownstairsKey"));
     }
@@ -292,7 +281,7 @@ public class BowserTests
         Scene.Plain();
         GigaBowser bowser = Bowser(BowserType.FIRESEA);
         Scene.Player.transform.position = new Vector3(0, 1, -40);
-        for (int i = 0; i < 20 && Scene.Get<TextManager>("TextManager").textActive; i++) Scene.Press(KeyCode.Space);
+        Scene.CloseDialogue();
         bool fire = false, slash = false;
         int fires = 0;
         for (int i = 0; i < 3000 && !(fire && slash); i++)
@@ -328,10 +317,9 @@ public class BowserTests
         Scene.Plain();
         GigaBowser bowser = Bowser(BowserType.SKY);
         TextManager tm = Scene.Get<TextManager>("TextManager");
-        for (int i = 0; i < 20 && tm.textActive; i++) Scene.Press(KeyCode.Space);
+        Scene.CloseDialogue();
         for (int i = 0; i < 67; i++) bowser.gameObject.SendMessage("HitByMine");
-        for (int i = 0; i < 20 && tm.textActive; i++) Scene.Press(KeyCode.Space);
-        Host.Step();
+        Scene.CloseDialogue();
         GameObject star = GameObject.FindGameObjectWithTag("CreditsStar");
         Scene.Player.transform.position = star.transform.position;
         Host.Step();
@@ -348,12 +336,6 @@ public class CharacterTests
     public CharacterTests() => Fresh.Game();
 
     static TextManager Tm => Scene.Get<TextManager>("TextManager");
-
-    static void Close()
-    {
-        for (int i = 0; i < 30 && Tm.textActive; i++) Scene.Press(KeyCode.Space);
-        Host.Step();
-    }
 
     static KoopaTheQuick Koopa(Vector3 flagAt)
     {
@@ -386,7 +368,7 @@ public class CharacterTests
         KoopaTheQuick koopa = Koopa(new Vector3(0, 1, 60));
         Scene.Press(KeyCode.E);
         Assert.True(Tm.textActive);
-        Close();
+        Scene.CloseDialogue();
         Assert.Contains("run", koopa.GetComponent<Animator>().triggers);
         Host.Run(1f);
         Assert.True(koopa.transform.position.z > 5f);
@@ -405,7 +387,7 @@ public class CharacterTests
         Scene.Player.transform.position = koopa.transform.position;
         Host.Step();
         Scene.Press(KeyCode.E);
-        Close();
+        Scene.CloseDialogue();
         Assert.True(koopa.starGiven);
         Assert.Equal(1, GameObject.Find("Star(Clone)").GetComponent<Star>().id);
         Host.Run(4.1f);
@@ -419,7 +401,7 @@ public class CharacterTests
         Scene.Plain();
         KoopaTheQuick koopa = Koopa(new Vector3(0, 1, 20));
         Scene.Press(KeyCode.E);
-        Close();
+        Scene.CloseDialogue();
         for (int i = 0; i < 400 && !koopa.raceFinished; i++) Host.Step();
         Assert.True(GameObject.Find("Flag").GetComponent<KoopaTheQuickFlag>().koopaWin);
     }
@@ -441,7 +423,7 @@ public class CharacterTests
         Host.Step();
         Scene.Press(KeyCode.E);
         Assert.StartsWith("My oh my, I've lost", Tm.activeTextStrings[0]);
-        Close();
+        Scene.CloseDialogue();
 
         Scene.Player.transform.position = new Vector3(0, 1, 12);
         Input.SetAxis("Mouse X", 90f);
@@ -452,7 +434,7 @@ public class CharacterTests
         Scene.Click("Fire1");
         for (int i = 0; i < 200 && !Tm.textActive; i++) Host.Step();
         Assert.StartsWith("Oh... you found my daughter.", Tm.activeTextStrings[0]);
-        Close();
+        Scene.CloseDialogue();
         Assert.Equal(1, GameObject.Find("Star(Clone)").GetComponent<Star>().id);
     }
 
@@ -465,7 +447,7 @@ public class CharacterTests
         Scene.Player.transform.position = new Vector3(0, 1, 10);
         Host.Step();
         Assert.True(Tm.textActive);
-        Close();
+        Scene.CloseDialogue();
         Assert.Equal(1, GameObject.Find("Star(Clone)").GetComponent<Star>().id);
         Host.Run(4.1f);
         Scene.Press(KeyCode.E);

@@ -70,6 +70,14 @@ public static class Scene
         Host.Step();
     }
 
+    /// <summary>Turns the dialogue's pages with Space until it closes.</summary>
+    public static void CloseDialogue()
+    {
+        TextManager tm = Get<TextManager>("TextManager");
+        for (int i = 0; i < 30 && tm.textActive; i++) Press(KeyCode.Space);
+        Host.Step();
+    }
+
     public static void Click(string button)
     {
         Input.SetButton(button, true);
