@@ -84,7 +84,8 @@ public class BobOmb : MonoBehaviour
         //explosion damage to the player if in range
         if (inRange)
         {
-            StartCoroutine(playerTransform.GetComponent<TestFPS>().UpdateHealth(-20));
+            TestFPS player = playerTransform.GetComponent<TestFPS>();
+            player.StartCoroutine(player.UpdateHealth(-20));
             AudioManager.Instance.Play("MarioPain");
         }
 

@@ -17,7 +17,8 @@ public class BulletBill : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
-            StartCoroutine(other.GetComponent<TestFPS>().UpdateHealth(-30));
+            TestFPS player = other.GetComponent<TestFPS>();
+            player.StartCoroutine(player.UpdateHealth(-30));
             GameObject.Find("AudioManager").GetComponent<AudioManager>().Play("Explosion");
             Destroy(gameObject);
         }

@@ -83,8 +83,7 @@ public class Goomba : MonoBehaviour
             case GoombaState.SPOTTED:
                 Quaternion targetRotation2 = Quaternion.LookRotation(player.position - transform.position);
                 transform.rotation = Quaternion.RotateTowards(transform.rotation, targetRotation2, spottedRotSpeed * Time.deltaTime);
-                // The sign is flipped here, unlike the wander check above.
-                if (-System.Math.Round(transform.rotation.y, 0) == System.Math.Round(targetRotation2.y, 0))
+                if (System.Math.Round(transform.rotation.y, 0) == System.Math.Round(targetRotation2.y, 0))
                 {
                     animator.SetTrigger("run");
                     state = GoombaState.CHASE;

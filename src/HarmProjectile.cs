@@ -18,7 +18,7 @@ public class HarmProjectile : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             // damage is passed as given, so it must be negative to hurt the player.
-            StartCoroutine(other.GetComponent<TestFPS>().UpdateHealth(damage));
+            player.StartCoroutine(player.UpdateHealth(damage));
             AudioManager.Instance.Play("MarioPain");
             Instantiate(dustPrefab, transform.position, Quaternion.identity);
             Destroy(gameObject);

@@ -130,6 +130,7 @@ public class KingBomb : MonoBehaviour
                     {
                         state = KingBombState.FOLLOW;
                         timer = 4;
+                        agent.isStopped = false;
                     }
                 }
                 break;

@@ -14,7 +14,8 @@ public class RockMine : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             
-            StartCoroutine(other.GetComponent<TestFPS>().UpdateHealth(-40));
+            TestFPS player = other.GetComponent<TestFPS>();
+            player.StartCoroutine(player.UpdateHealth(-40));
             
             AudioManager.Instance.Play("Explosion");
             

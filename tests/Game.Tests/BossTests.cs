@@ -99,6 +99,10 @@ public class KingBobOmbFightTests
             Assert.Null(GameObject.Find("MushroomMine(Clone)"));
             king.GetComponent<Animator>().Play("Walk");
             Host.Step();
+            if (hit == 2) break;
+            float before = Vector3.Distance(king.transform.position, Scene.Player.transform.position);
+            Host.Run(0.5f);
+            Assert.True(Vector3.Distance(king.transform.position, Scene.Player.transform.position) < before - 0.5f);
         }
         Assert.Equal(KingBombState.KILLED, king.state);
         Scene.CloseDialogue();

@@ -93,6 +93,26 @@ public class GoombaTests
     }
 
     [Fact]
+    public void ShotGoombaTurnsAndChasesAPlayerEastOrSouthOfIt()
+    {
+        foreach (Vector3 side in new[] { new Vector3(8, 0, 0), new Vector3(0, 0, -8) })
+        {
+            Fresh.Game();
+            Scene.Plain();
+            Goomba goomba = null;
+            Host.Build(() => goomba = Scenes.Goomba(new Vector3(0, 1, 20), 1f));
+            Host.Step();
+            Scene.Player.transform.position = goomba.transform.position + side;
+            GameData.inventory[GameData.currentWeaponIndex] = Weapon.PISTOL;
+            goomba.gameObject.SendMessage("HitByRay");
+            for (int i = 0; i < 100 && goomba.state != GoombaState.CHASE; i++) Host.Step();
+            Assert.Equal(GoombaState.CHASE, goomba.state);
+            Host.Run(1f);
+            Assert.True(Vector3.Distance(goomba.transform.position, Scene.Player.transform.position) < 6f);
+        }
+    }
+
+    [Fact]
     public void GoombaWeaponTable()
     {
         Scene.Plain();

@@ -400,6 +400,19 @@ public class HealthTests
         Place.Trigger<T>(typeof(T).Name, at, new Vector3(2, 2, 2), wire);
 
     [Fact]
+    public void LethalRockMineLoadsTheHub()
+    {
+        GameData.currentStageID = 7;
+        Scene.Load(2);
+        Hazard<RockMine>(new Vector3(20, 1, 0), r => r.dustPrefab = Place.Tagged("Dust"));
+        Host.Step();
+        Scene.Player.health = 40f;
+        Scene.Player.transform.position = new Vector3(20, 1, 0);
+        Host.Run(0.8f);
+        Assert.Equal(3, Scene.Active);
+    }
+
+    [Fact]
     public void HazardsTakeTheirDamage()
     {
         Scene.Load(2);
