@@ -81,7 +81,7 @@ public static class Scenes
         With<MissionSelect>(cam, m => m.stageName = stageName);
         for (int i = 0; i < 7; i++)
         {
-            GameObject star = Obj("MissionStar" + (i + 1), null, new Vector3(i * 3f, 0, 10));
+            GameObject star = Obj("MissionStar" + (i + 1), null, new Vector3(i * 3f, 0, 20));
             star.tag = "MissionStar";
             With<SphereCollider>(star, c => c.radius = 1f);
             int id = i;
@@ -332,6 +332,7 @@ public static class Scenes
     static void Stage7()
     {
         Playable(0f);
+        With<ResetStageData>(Obj("ResetStageData"));
         for (int i = 0; i < 3; i++) Coin(Obj("Coin" + i, null, new Vector3(0, 1, 3 + i * 2)), CoinType.GOLD_COIN);
         Goomba(new Vector3(0, 1f, 25), 2f);
         Star(Obj("Star", null, new Vector3(0, 1.5f, 40)), 0);

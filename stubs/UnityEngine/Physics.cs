@@ -106,7 +106,12 @@ namespace UnityEngine
                     t.position += new Vector3(0, b.max.y - feet + 0.001f, 0);
                 else
                 {
-                    t.position = new Vector3(start.x, t.position.y, start.z);
+                    // A blocked move stops at the contact, as the engine's controller does.
+                    Vector3 side = new Vector3(motion.x, 0, motion.z);
+                    float back = -1f;
+                    if (motion.x != 0) back = Math.Max(back, (motion.x > 0 ? b.min.x - me.max.x : b.max.x - me.min.x) / motion.x);
+                    if (motion.z != 0) back = Math.Max(back, (motion.z > 0 ? b.min.z - me.max.z : b.max.z - me.min.z) / motion.z);
+                    t.position += side * Math.Max(-1f, back - 0.001f / side.magnitude);
                     flags |= CollisionFlags.Sides;
                 }
                 hits.Add(c);

@@ -57,6 +57,19 @@ public class CoinTests
     }
 
     [Fact]
+    public void RedCoinsOfOneVisitDontCountInTheNext()
+    {
+        Scene.Load(7);
+        Host.Build(() => Scenes.Coin(Scenes.Obj("Red", null, new Vector3(20, 1, 0)), CoinType.RED_COIN));
+        Host.Step();
+        Collect(new Vector3(20, 1, 0));
+        Assert.Equal(1, GameData.redCoins);
+        Scene.Load(7);
+        Host.Step();
+        Assert.Equal(0, GameData.redCoins);
+    }
+
+    [Fact]
     public void HundredCoinsSpawnStarSixAboveTheLastCoin()
     {
         GameData.accumulatedCoins = 99;
@@ -479,6 +492,27 @@ public class SwitchTests
             Scenes.With(go, wire);
         });
         return go;
+    }
+
+    [Fact]
+    public void WalkingIntoAPushBlockPushesItAway()
+    {
+        Scene.Plain();
+        Host.Run(0.3f);
+        Vector3 at = Scene.Player.transform.position + new Vector3(0, 0, 3);
+        at.y = 0.5f;
+        GameObject block = null;
+        Host.Build(() =>
+        {
+            block = Scenes.Obj("PushBlock", null, at);
+            Scenes.With<BoxCollider>(block);
+            Scenes.With<Rigidbody>(block);
+            Scenes.With<PushBlock>(block);
+        });
+        Input.SetAxis("Vertical", 1f);
+        Host.Run(1f);
+        Input.SetAxis("Vertical", 0f);
+        Assert.True(block.transform.position.z > at.z + 1f);
     }
 
     static void Hit(GameObject target, Weapon weapon)
