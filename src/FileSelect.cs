@@ -21,22 +21,38 @@ public class FileSelect : MonoBehaviour
         {
             case 'A':
                 SaveData.aFileStarted = true;
-                GameData.stars = CountStars(new[] { SaveData.aBobStars, SaveData.aWfStars, SaveData.aJrbStars, SaveData.aCcmStars, SaveData.aBbhStars, SaveData.aHmcStars, SaveData.aLllStars, SaveData.aSslStars, SaveData.aDddStars, SaveData.aWdwStars, SaveData.aThiStars, SaveData.aTtmStars, SaveData.aSlStars, SaveData.aRrStars, SaveData.aTtcStars },
+                GameData.stars = CountStars(new[] { SaveData.aBobStars, SaveData.aWfStars,
+                    SaveData.aJrbStars, SaveData.aCcmStars, SaveData.aBbhStars, SaveData.aHmcStars,
+                    SaveData.aLllStars, SaveData.aSslStars, SaveData.aDddStars, SaveData.aWdwStars,
+                    SaveData.aThiStars, SaveData.aTtmStars, SaveData.aSlStars, SaveData.aRrStars,
+                    SaveData.aTtcStars },
                     SaveData.aBitdwStar, SaveData.aBitfsStar, SaveData.aBitsStar);
                 break;
             case 'B':
                 SaveData.bFileStarted = true;
-                GameData.stars = CountStars(new[] { SaveData.bBobStars, SaveData.bWfStars, SaveData.bJrbStars, SaveData.bCcmStars, SaveData.bBbhStars, SaveData.bHmcStars, SaveData.bLllStars, SaveData.bSslStars, SaveData.bDddStars, SaveData.bWdwStars, SaveData.bThiStars, SaveData.bTtmStars, SaveData.bSlStars, SaveData.bRrStars, SaveData.bTtcStars },
+                GameData.stars = CountStars(new[] { SaveData.bBobStars, SaveData.bWfStars,
+                    SaveData.bJrbStars, SaveData.bCcmStars, SaveData.bBbhStars, SaveData.bHmcStars,
+                    SaveData.bLllStars, SaveData.bSslStars, SaveData.bDddStars, SaveData.bWdwStars,
+                    SaveData.bThiStars, SaveData.bTtmStars, SaveData.bSlStars, SaveData.bRrStars,
+                    SaveData.bTtcStars },
                     SaveData.bBitdwStar, SaveData.bBitfsStar, SaveData.bBitsStar);
                 break;
             case 'C':
                 SaveData.cFileStarted = true;
-                GameData.stars = CountStars(new[] { SaveData.cBobStars, SaveData.cWfStars, SaveData.cJrbStars, SaveData.cCcmStars, SaveData.cBbhStars, SaveData.cHmcStars, SaveData.cLllStars, SaveData.cSslStars, SaveData.cDddStars, SaveData.cWdwStars, SaveData.cThiStars, SaveData.cTtmStars, SaveData.cSlStars, SaveData.cRrStars, SaveData.cTtcStars },
+                GameData.stars = CountStars(new[] { SaveData.cBobStars, SaveData.cWfStars,
+                    SaveData.cJrbStars, SaveData.cCcmStars, SaveData.cBbhStars, SaveData.cHmcStars,
+                    SaveData.cLllStars, SaveData.cSslStars, SaveData.cDddStars, SaveData.cWdwStars,
+                    SaveData.cThiStars, SaveData.cTtmStars, SaveData.cSlStars, SaveData.cRrStars,
+                    SaveData.cTtcStars },
                     SaveData.cBitdwStar, SaveData.cBitfsStar, SaveData.cBitsStar);
                 break;
             case 'D':
                 SaveData.dFileStarted = true;
-                GameData.stars = CountStars(new[] { SaveData.dBobStars, SaveData.dWfStars, SaveData.dJrbStars, SaveData.dCcmStars, SaveData.dBbhStars, SaveData.dHmcStars, SaveData.dLllStars, SaveData.dSslStars, SaveData.dDddStars, SaveData.dWdwStars, SaveData.dThiStars, SaveData.dTtmStars, SaveData.dSlStars, SaveData.dRrStars, SaveData.dTtcStars },
+                GameData.stars = CountStars(new[] { SaveData.dBobStars, SaveData.dWfStars,
+                    SaveData.dJrbStars, SaveData.dCcmStars, SaveData.dBbhStars, SaveData.dHmcStars,
+                    SaveData.dLllStars, SaveData.dSslStars, SaveData.dDddStars, SaveData.dWdwStars,
+                    SaveData.dThiStars, SaveData.dTtmStars, SaveData.dSlStars, SaveData.dRrStars,
+                    SaveData.dTtcStars },
                     SaveData.dBitdwStar, SaveData.dBitfsStar, SaveData.dBitsStar);
                 break;
         }

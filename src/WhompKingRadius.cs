@@ -12,7 +12,7 @@ public class WhompKingRadius : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Triggers once; after IDLE, re-entering does nothing.
+        // Triggers once; once the king has left IDLE, re-entering does nothing.
         if (other.CompareTag("Player") && whompKing.state == WhompKingState.IDLE)
         {
             // Pauses rather than stops the stage music, so defeat can resume it where it left off.

@@ -23,10 +23,8 @@ namespace UnityEngine.AI
     {
         public float speed = 3.5f;
         public bool isStopped;
-        public bool updateRotation = true;
         Vector3 destination;
         bool hasPath;
-        public Vector3 velocity { get; private set; }
 
         public float remainingDistance => hasPath ? Vector3.Distance(transform.position, Level(destination)) : 0f;
 
@@ -41,13 +39,11 @@ namespace UnityEngine.AI
 
         internal void Tick(float dt)
         {
-            velocity = Vector3.zero;
             if (!enabled || isStopped || !hasPath || dt <= 0) return;
             Vector3 from = transform.position;
             transform.position = Vector3.MoveTowards(from, Level(destination), speed * dt);
-            velocity = (transform.position - from) / dt;
-            Vector3 flat = new Vector3(velocity.x, 0, velocity.z);
-            if (updateRotation && flat.sqrMagnitude > 1e-6f) transform.rotation = Quaternion.LookRotation(flat);
+            Vector3 flat = new Vector3(transform.position.x - from.x, 0, transform.position.z - from.z);
+            if (flat.sqrMagnitude > 1e-6f) transform.rotation = Quaternion.LookRotation(flat);
         }
     }
 }

@@ -15,11 +15,7 @@ namespace UnityEngine
 
         public void SetTrigger(string name) { parameters[name] = true; triggers.Add(name); }
         public void SetBool(string name, bool value) => parameters[name] = value;
-        public void SetFloat(string name, float value) => parameters[name] = value;
-        public void SetInteger(string name, int value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
-        public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0f;
-        public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
         public void Play(string stateName) => state = stateName;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
 
@@ -47,10 +43,9 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public float pitch = 1f;
-        public bool loop;
         public bool playOnAwake;
         public bool isPlaying { get; private set; }
-        public bool paused { get; private set; }
+        internal bool paused { get; private set; }
         /// <summary>How many times Play or PlayOneShot was called.</summary>
         public int plays;
 

@@ -1,14 +1,15 @@
 // Stand-in for the Unity engine's physics, kept plain: colliders as world bounds (boxes, spheres,
 // capsules as boxes), trigger and collision messages from overlaps each step (a trigger pair needs a
-// Rigidbody or CharacterController on one side, as in the engine), raycasts against solid
-// colliders, a CharacterController that stops on what it meets, and Rigidbody integration with gravity.
+// Rigidbody or CharacterController on one side, as in the engine), raycasts and sphere casts against
+// solid colliders only (they skip triggers, as with the project setting "Queries Hit Triggers" off),
+// a CharacterController that stops on what it meets, and Rigidbody integration with gravity.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
+    public enum ForceMode { Force, Impulse, VelocityChange }
+    public enum QueryTriggerInteraction { Ignore }
 
     [Flags]
     public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
@@ -72,7 +73,7 @@ namespace UnityEngine
     {
         public float radius = 0.5f;
         public float height = 2f;
-        public float stepOffset = 0.3f;
+        internal float stepOffset = 0.3f;
         public bool isGrounded { get; private set; }
         public Vector3 velocity { get; private set; }
 
@@ -157,7 +158,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1f;
+        internal float mass = 1f;
         public bool isKinematic;
         public bool useGravity = true;
 
@@ -168,7 +169,6 @@ namespace UnityEngine
             switch (mode)
             {
                 case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
-                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
                 case ForceMode.Impulse: velocity += force / mass; break;
                 case ForceMode.VelocityChange: velocity += force; break;
             }
@@ -211,7 +211,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point, normal;
-        public float distance;
         public Collider collider;
         public Transform transform => collider == null ? null : collider.attachedRigidbody != null ? collider.attachedRigidbody.transform : collider.transform;
     }
@@ -366,7 +365,7 @@ namespace UnityEngine
                 {
                     best = t;
                     found = true;
-                    hit = new RaycastHit { point = origin + d * t, normal = normal, distance = t, collider = c };
+                    hit = new RaycastHit { point = origin + d * t, normal = normal, collider = c };
                 }
             }
             return found;

@@ -27,7 +27,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, E, G, P, Q, V, Space, Tab, LeftShift, LeftControl }
+    public enum KeyCode { E, G, P, Q, V, Space, Tab, LeftShift, LeftControl }
 
     /// <summary>The host holds keys, buttons and axes down; "Down" is true only in the frame of the press.</summary>
     public static class Input
@@ -65,7 +65,7 @@ namespace UnityEngine
         public static bool GetButtonDown(string button) => Down("button:" + button);
         public static bool GetButtonUp(string button) => Up("button:" + button);
         public static bool GetMouseButtonDown(int button) => Down("mouse:" + button);
-        public static float GetAxis(string axis) => axes.TryGetValue(axis, out float v) ? v : 0f;
+        internal static float GetAxis(string axis) => axes.TryGetValue(axis, out float v) ? v : 0f;
     }
 
     public static class Debug

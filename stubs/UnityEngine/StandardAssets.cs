@@ -22,11 +22,11 @@ namespace UnityStandardAssets.Characters.FirstPerson
     public class MouseLook
     {
         public float XSensitivity = 2f;
-        public float YSensitivity = 2f;
-        public bool clampVerticalRotation = true;
-        public float MinimumX = -90f;
-        public float MaximumX = 90f;
-        public bool lockCursor = true;
+        internal float YSensitivity = 2f;
+        internal bool clampVerticalRotation = true;
+        internal float MinimumX = -90f;
+        internal float MaximumX = 90f;
+        internal bool lockCursor = true;
         float yaw, pitch;
 
         public void Init(Transform character, Transform camera)
@@ -62,11 +62,11 @@ namespace UnityStandardAssets.Utility
     [Serializable]
     public class FOVKick
     {
-        public Camera Camera;
-        public float originalFov;
-        public float FOVIncrease = 3f;
-        public float TimeToIncrease = 1f;
-        public float TimeToDecrease = 1f;
+        internal Camera Camera;
+        internal float originalFov;
+        internal float FOVIncrease = 3f;
+        internal float TimeToIncrease = 1f;
+        internal float TimeToDecrease = 1f;
 
         public void Setup(Camera camera)
         {
@@ -94,9 +94,9 @@ namespace UnityStandardAssets.Utility
     [Serializable]
     public class CurveControlledBob
     {
-        public float HorizontalBobRange = 0.1f;
-        public float VerticalBobRange = 0.1f;
-        public float VerticaltoHorizontalRatio = 2f;
+        internal float HorizontalBobRange = 0.1f;
+        internal float VerticalBobRange = 0.1f;
+        internal float VerticaltoHorizontalRatio = 2f;
         Vector3 origin;
         float interval = 1f;
         float cycle;
@@ -120,8 +120,8 @@ namespace UnityStandardAssets.Utility
     [Serializable]
     public class LerpControlledBob
     {
-        public float BobDuration = 0.2f;
-        public float BobAmount = 0.1f;
+        internal float BobDuration = 0.2f;
+        internal float BobAmount = 0.1f;
         float offset;
 
         public float Offset() => offset;

@@ -20,10 +20,9 @@ namespace UnityEngine.UI
 
     public class Slider : Behaviour
     {
-        public float minValue;
         public float maxValue = 1f;
         public float value;
-        public float normalizedValue => maxValue == minValue ? 0f : (value - minValue) / (maxValue - minValue);
+        public float normalizedValue => maxValue == 0f ? 0f : value / maxValue;
     }
 }
 
@@ -41,16 +40,15 @@ namespace TMPro
         public class OptionData
         {
             public string text;
-            public OptionData(string text) { this.text = text; }
+            internal OptionData(string text) { this.text = text; }
         }
 
         public List<OptionData> options = new List<OptionData>();
         public int value;
-        /// <summary>The caption the dropdown shows, refreshed by RefreshShownValue.</summary>
-        public string shownText = "";
 
         public void ClearOptions() { options.Clear(); value = 0; }
         public void AddOptions(List<string> texts) { foreach (string t in texts) options.Add(new OptionData(t)); }
-        public void RefreshShownValue() => shownText = value >= 0 && value < options.Count ? options[value].text : "";
+        /// <summary>Nothing is drawn, so there is no caption to refresh.</summary>
+        public void RefreshShownValue() { }
     }
 }
