@@ -20,7 +20,7 @@ namespace UnityEngine
 
         /// <summary>Seconds of one frame (and one physics step).</summary>
         public static float frameTime = 0.02f;
-        /// <summary>Exceptions thrown by scripts, logged and kept as the engine would go on.</summary>
+        /// <summary>Exceptions thrown by scripts, kept while the frames go on, as the engine goes on.</summary>
         public static readonly List<Exception> errors = new List<Exception>();
 
         public static void RegisterScene(int buildIndex, Action builder) => builders[buildIndex] = builder;
@@ -33,7 +33,6 @@ namespace UnityEngine
             pendingAwake.Clear();
             toDestroy.Clear();
             errors.Clear();
-            Debug.messages.Clear();
             building = 0;
             pendingScene = -1;
             activeScene = -1;
@@ -54,8 +53,8 @@ namespace UnityEngine
             toDestroy.Clear();
             Physics.Reset();
             activeScene = buildIndex;
+            // A scene with no builder stays empty.
             if (builders.TryGetValue(buildIndex, out Action builder)) Build(builder);
-            else Debug.Log("Scene " + buildIndex + " has no builder; it stays empty");
         }
 
         /// <summary>Creates objects as a scene file would: fields are wired before any Awake runs.</summary>
@@ -294,33 +293,24 @@ namespace UnityEngine
             return value;
         }
 
-        /// <summary>Calls a message on every behaviour of the object; no receiver is logged.</summary>
+        /// <summary>Calls a message on every behaviour of the object.</summary>
         internal static void SendMessage(GameObject go, string name, object arg)
-        {
-            bool received = false;
-            foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour mb && !mb.destroyed && Call(mb, name, arg)) received = true;
-            if (!received) Debug.Log("SendMessage " + name + " has no receiver on " + go.name);
-        }
-
-        internal static void SendMessageQuiet(GameObject go, string name, object arg)
         {
             foreach (Component c in go.components.ToArray())
                 if (c is MonoBehaviour mb && !mb.destroyed) Call(mb, name, arg);
         }
 
         /// <summary>Invokes a message method (private ones too); an IEnumerator result runs as a coroutine.</summary>
-        internal static bool Call(MonoBehaviour mb, string name, object arg = null)
+        internal static void Call(MonoBehaviour mb, string name, object arg = null)
         {
             MethodInfo m = Find(mb.GetType(), name);
-            if (m == null || mb.destroyed) return false;
+            if (m == null || mb.destroyed) return;
             object[] args = m.GetParameters().Length == 1 ? new[] { arg } : null;
             Run(() =>
             {
                 object result = m.Invoke(mb, args);
                 if (result is IEnumerator routine) mb.StartCoroutine(routine);
             });
-            return true;
         }
 
         static MethodInfo Find(Type type, string name)
@@ -341,7 +331,6 @@ namespace UnityEngine
             {
                 if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
                 errors.Add(e);
-                Debug.Log("Exception: " + e);
             }
         }
     }

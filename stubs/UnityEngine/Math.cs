@@ -165,11 +165,7 @@ namespace UnityEngine
 
         public static Quaternion LookRotation(Vector3 forward, Vector3 up)
         {
-            if (forward.sqrMagnitude < 1e-10f)
-            {
-                Debug.Log("Look rotation viewing vector is zero");
-                return identity;
-            }
+            if (forward.sqrMagnitude < 1e-10f) return identity;
             Vector3 f = forward.normalized;
             Vector3 r = Vector3.Cross(up, f);
             if (r.sqrMagnitude < 1e-10f) r = Vector3.Cross(Math.Abs(f.y) < 0.9f ? Vector3.up : Vector3.forward, f);

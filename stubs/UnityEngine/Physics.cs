@@ -143,7 +143,7 @@ namespace UnityEngine
             foreach (Collider c in hits)
             {
                 ControllerColliderHit hit = new ControllerColliderHit { collider = c, point = c.bounds.center };
-                Host.SendMessageQuiet(gameObject, "OnControllerColliderHit", hit);
+                Host.SendMessage(gameObject, "OnControllerColliderHit", hit);
             }
             return flags;
         }
@@ -319,9 +319,9 @@ namespace UnityEngine
         static void Send(Collider to, string message, object arg)
         {
             if (to.destroyed) return;
-            Host.SendMessageQuiet(to.gameObject, message, arg);
+            Host.SendMessage(to.gameObject, message, arg);
             Rigidbody rb = to.attachedRigidbody;
-            if (rb != null && rb.gameObject != to.gameObject) Host.SendMessageQuiet(rb.gameObject, message, arg);
+            if (rb != null && rb.gameObject != to.gameObject) Host.SendMessage(rb.gameObject, message, arg);
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity);

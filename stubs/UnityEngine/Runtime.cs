@@ -70,14 +70,8 @@ namespace UnityEngine
 
     public static class Debug
     {
-        /// <summary>Every message logged, for the host to read.</summary>
-        public static readonly List<string> messages = new List<string>();
-
-        public static void Log(object message)
-        {
-            string text = message?.ToString() ?? "Null";
-            messages.Add(text);
-        }
+        /// <summary>Nothing reads the console here, so the message is dropped.</summary>
+        public static void Log(object message) { }
     }
 
     public static class Application

@@ -45,12 +45,6 @@ public class KingBobOmbTests
         Host.Run(2f);
         Assert.Equal(3, Place.Count("BulletBill"));
     }
-}
-
-[Collection("Engine")]
-public class KingBobOmbFightTests
-{
-    public KingBobOmbFightTests() => Fresh.Game();
 
     [Fact]
     public void IntroFightThreeMinesAndTheStar()
@@ -128,9 +122,10 @@ public class WhompKingTests
         Transform back = null;
         Host.Build(() =>
         {
-            GameObject radius = Place.Radius("WhompKingRadius", new Vector3(0, 1, 20), 12f);
+            GameObject radius = Place.Radius("WhompKingRadius", new Vector3(0, 0, -20), 12f);
             Scenes.With<WhompKingRadius>(radius);
             GameObject body = Scenes.Obj("WhompKing", radius.transform);
+            Scenes.With<BoxCollider>(body, c => { c.center = new Vector3(0, 2, 0); c.size = new Vector3(3, 4, 1); });
             Scenes.With<NavMeshAgent>(body);
             Scenes.With<Animator>(body);
             Scenes.With<AudioSource>(body);
@@ -141,17 +136,17 @@ public class WhompKingTests
                 k.dustPoof = Place.Tagged("Dust");
                 k.starSpawnPos = radius.transform;
             });
-            GameObject attack = Scenes.Obj("AttackCheck", body.transform, new Vector3(0, 0, 2f));
+            GameObject attack = Scenes.Obj("AttackCheck", body.transform, new Vector3(0, 1.5f, 2f));
             Scenes.With<BoxCollider>(attack, c => { c.isTrigger = true; c.size = new Vector3(3, 3, 2); });
             Scenes.With<WhompKingAttackCheck>(attack);
-            GameObject pound = Scenes.Obj("GroundPoundCheck", null, new Vector3(0, 0.5f, 40));
-            Scenes.With<BoxCollider>(pound, c => { c.isTrigger = true; c.size = new Vector3(3, 1, 3); });
+            // The pound check covers the king's back, which faces up once the king lies flat.
+            GameObject pound = Scenes.Obj("GroundPoundCheck", body.transform, new Vector3(0, 2, -0.5f));
+            Scenes.With<BoxCollider>(pound, c => { c.isTrigger = true; c.size = new Vector3(3, 4, 0.1f); });
             Scenes.With<WhompKingGroundPoundCheck>(pound);
-            pound.transform.SetParent(body.transform, true);
             back = pound.transform;
         });
         Host.Step();
-        Scene.Player.transform.position = new Vector3(0, 1, 9);
+        Scene.Player.transform.position = new Vector3(0, 1, -9);
         Host.Step();
         Assert.Equal(WhompKingState.TALKTOPLAYER, king.state);
         Assert.True(king.bossMusicIntro.isPlaying);
@@ -164,16 +159,18 @@ public class WhompKingTests
             for (int i = 0; i < 300 && king.state != WhompKingState.WAIT; i++) Host.Step();
             Assert.Equal(WhompKingState.WAIT, king.state);
             Assert.False(king.agent.enabled);
+            Assert.InRange(Vector3.Angle(king.transform.up, Vector3.up), 88f, 92f);
             Scene.Player.transform.position = back.position + new Vector3(0, 3, 0);
             Host.Step();
             Scene.Press(KeyCode.LeftControl);
-            for (int i = 0; i < 100 && Scene.Player.groundPounding; i++) Host.Step();
+            for (int i = 0; i < 100 && Scene.Player.groundPounding && king.health == 3 - round; i++) Host.Step();
             Assert.Equal(2 - round, king.health);
+            Assert.InRange(Scene.Player.transform.position.y, 1.45f, 1.75f);
             if (round < 2)
             {
                 for (int i = 0; i < 100 && king.state != WhompKingState.GOTOPLAYER; i++) Host.Step();
                 Assert.True(king.agent.enabled);
-                Scene.Player.transform.position = king.transform.position + king.transform.forward * 3f;
+                Scene.Player.transform.position = king.transform.position + king.transform.forward * 8f + Vector3.up;
             }
         }
         Assert.Equal(WhompKingState.DEFEATED, king.state);

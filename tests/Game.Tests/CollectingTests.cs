@@ -325,24 +325,6 @@ public class KeyAndCannonTests
     }
 
     [Fact]
-    public void TooFewStarsKeepTheDoorShutAndSayHowMany()
-    {
-        GameData.stars = 2;
-        Scene.Plain();
-        StarDoor door = Place.Trigger<StarDoor>("StarDoor", new Vector3(0, 1, 0), new Vector3(4, 3, 4), d =>
-        {
-            d.numStars = 8;
-            d.leftDoor = Scenes.Obj("LeftDoor", d.transform).transform;
-            d.rightDoor = Scenes.Obj("RightDoor", d.transform).transform;
-        });
-        Host.Step();
-        Scene.Press(KeyCode.E);
-        Host.Run(1f);
-        Assert.Equal("You need 8 stars to open this door.", Scene.Get<UnityEngine.UI.Text>("Text").text);
-        Assert.Equal(Vector3.zero, door.leftDoor.localPosition);
-    }
-
-    [Fact]
     public void CannonTalkOpensTheCannonAndItStaysOpen()
     {
         GameData.file = 'C';
@@ -666,16 +648,6 @@ public class SwitchTests
         });
         Host.Run(1f);
         Assert.InRange(door.eulerAngles.z, 8f, 11f);
-
-        Host.Build(() =>
-        {
-            GameObject red = Scenes.Obj("RedSwitch", null, new Vector3(0, 29.78f, 0));
-            Scenes.With<BoxCollider>(red, c => c.size = new Vector3(2, 0.2f, 2));
-            Scenes.With<Rigidbody>(red, r => r.isKinematic = true);
-            Scenes.With<RedSwitch>(red);
-        });
-        Host.Step();
-        Assert.Contains("Player", Debug.messages);
     }
 }
 
@@ -709,5 +681,23 @@ public class StarDoorTests
         Host.Run(2f);
         Assert.True(new Vector3(0.6f, 0, 0) == left.localPosition, left.localPosition.ToString());
         Assert.True(new Vector3(-0.6f, 0, 0) == right.localPosition, right.localPosition.ToString());
+    }
+
+    [Fact]
+    public void TooFewStarsKeepTheDoorShutAndSayHowMany()
+    {
+        GameData.stars = 2;
+        Scene.Plain();
+        StarDoor door = Place.Trigger<StarDoor>("StarDoor", new Vector3(0, 1, 0), new Vector3(4, 3, 4), d =>
+        {
+            d.numStars = 8;
+            d.leftDoor = Scenes.Obj("LeftDoor", d.transform).transform;
+            d.rightDoor = Scenes.Obj("RightDoor", d.transform).transform;
+        });
+        Host.Step();
+        Scene.Press(KeyCode.E);
+        Host.Run(1f);
+        Assert.Equal("You need 8 stars to open this door.", Scene.Get<UnityEngine.UI.Text>("Text").text);
+        Assert.Equal(Vector3.zero, door.leftDoor.localPosition);
     }
 }

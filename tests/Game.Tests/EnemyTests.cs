@@ -498,7 +498,7 @@ public class WalkerTests
         for (int i = 0; i < 300 && Player.health == 100f; i++) Host.Step();
         Assert.Equal(80f, Player.health);
         Host.Run(2.1f);
-        Assert.Equal(2, Place.Sound("MarioPain").plays - 1);
+        Assert.Equal(3, Place.Sound("MarioPain").plays);
     }
 
     [Fact]

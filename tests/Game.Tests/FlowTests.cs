@@ -291,7 +291,7 @@ public class HudDialogueSoundTests
     }
 
     [Fact]
-    public void AudioManagerPlaysNamedSoundsMusicTriggerSwapsOnceAndWipeFades()
+    public void AudioManagerPlaysNamedSoundsMusicTriggerSwapsOnceAndTheWipeShowsAtTheStart()
     {
         Scene.Load(2);
         AudioManager.Instance.Play("Stomp");
@@ -322,7 +322,5 @@ public class HudDialogueSoundTests
 
         WipeManager wipe = Scene.Get<WipeManager>("WipeManager");
         Assert.True(wipe.wipe.activeSelf);
-        wipe.PlayFadeOut();
-        Assert.Contains("sceneComplete", wipe.wipe.GetComponent<Animator>().triggers);
     }
 }

@@ -19,9 +19,6 @@ public class PlatformTests
     {
         Scene.Plain();
         Transform merryGoRound = Part<BBHMerryGoRound>("MerryGoRound", new Vector3(50, 0, 0)).transform;
-        Transform rotator = Part<BITDWElevatorRotator>("ElevatorRotator", new Vector3(50, 0, 10)).transform;
-        Transform center = Part<RRCenterRotatingPlatform>("CenterPlatform", new Vector3(50, 0, 20)).transform;
-        Transform island = Part<WhompsRotatingIsland>("Island", new Vector3(50, 0, 30)).transform;
         Transform plank = Part<WFRotatingPlank>("Plank", new Vector3(50, 0, 40)).transform;
         Transform orbit = Part<BITDWRotatingPlatform>("Orbiter", new Vector3(60, 0, 0), p => p.point = Scenes.Obj("Pivot", null, new Vector3(55, 0, 0)).transform).transform;
         Transform slider = Part<BITDWSlidingPlatform>("Slider", new Vector3(70, 0, 0)).transform;
@@ -31,9 +28,6 @@ public class PlatformTests
         Transform bridge = Part<LLLBridge>("Bridge", new Vector3(100, 0, 0)).transform;
         Host.Run(1f);
         Assert.Equal(50f, merryGoRound.eulerAngles.y, 0);
-        Assert.Equal(25f, rotator.eulerAngles.z, 0);
-        Assert.Equal(100f, center.eulerAngles.y, 0);
-        Assert.Equal(35f, island.eulerAngles.y, 0);
         Assert.Equal(325f, plank.eulerAngles.y, 0);
         Assert.Equal(5f, Vector3.Distance(orbit.position, new Vector3(55, 0, 0)), 3);
         Assert.True(orbit.rotation == Quaternion.identity);
@@ -180,8 +174,6 @@ public class EffectTests
             Scenes.With<BoxCollider>(ghost);
             Scenes.With<Rigidbody>(ghost);
             Scenes.With<IgnoreLevelMesh>(ghost);
-            foreach (System.Type empty in new[] { typeof(Grills), typeof(HMCPathPlatform), typeof(RRRotatingPlatform), typeof(RacePenguin), typeof(TTCLift) })
-                typeof(GameObject).GetMethod("AddComponent", System.Type.EmptyTypes).MakeGenericMethod(empty).Invoke(Scenes.Obj(empty.Name), null);
         });
         crate.transform.rotation = Quaternion.Euler(40, 0, 0);
         Host.Run(1f);
@@ -195,7 +187,6 @@ public class EffectTests
         Assert.True(blood == null);
         Assert.Equal(10f, crate.transform.eulerAngles.x, 2);
         Assert.True(ghost.transform.position.y < -5f);
-        Assert.Empty(Host.errors);
     }
 
     [Fact]

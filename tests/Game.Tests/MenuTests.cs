@@ -55,7 +55,7 @@ public class MenuTests
     public void FileSelectCreatesAMissingSave()
     {
         Scene.Load(1);
-        Assert.True(File.Exists(Application.persistentDataPath + "/savedata.bin"));
+        Assert.Equal(860, new FileInfo(Application.persistentDataPath + "/savedata.bin").Length);
     }
 
     [Fact]

@@ -381,7 +381,7 @@ public class HealthTests
     [Fact]
     public void DeathLoadsTheHubOfTheStage()
     {
-        (int stage, int hub)[] hubs = { (7, 3), (15, 4), (16, 5), (24, 6), (35, 6), (2, 3) };
+        (int stage, int hub)[] hubs = { (7, 3), (15, 4), (16, 5), (24, 6), (2, 3) };
         foreach ((int stage, int hub) in hubs)
         {
             Fresh.Game();

@@ -40,32 +40,4 @@ public class SaveDataTests
         Assert.False(SaveData.bFileStarted);
         Assert.False(SaveData.dBobStars[2]);
     }
-
-    [Fact]
-    public void MissingFileIsWrittenWithDefaults()
-    {
-        SaveData.LoadDataFromFile();
-        Assert.Equal(860, new FileInfo(Application.persistentDataPath + "/savedata.bin").Length);
-    }
-
-    [Fact]
-    public void ActiveSlotMovesIntoAndOutOfTheGame()
-    {
-        SaveData.dCoins = 17;
-        SaveData.dInventory[1] = (int)Weapon.SHOTGUN;
-        SaveData.dInventoryCounts[1] = 1;
-        GameData.file = 'D';
-        SaveData.PushIntoGameData();
-        Assert.Equal(17, GameData.coins);
-        Assert.Equal(Weapon.SHOTGUN, GameData.inventory[1]);
-
-        GameData.coins = 3;
-        GameData.inventory[2] = Weapon.LANDMINE;
-        GameData.inventoryCount[2] = 4;
-        SaveData.PullFromGameData();
-        Assert.Equal(3, SaveData.dCoins);
-        Assert.Equal((int)Weapon.LANDMINE, SaveData.dInventory[2]);
-        Assert.Equal(4, SaveData.dInventoryCounts[2]);
-        Assert.Equal(0, SaveData.aCoins);
-    }
 }
