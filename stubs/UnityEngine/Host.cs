@@ -297,7 +297,7 @@ namespace UnityEngine
         internal static void SendMessage(GameObject go, string name, object arg)
         {
             foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour mb && !mb.destroyed) Call(mb, name, arg);
+                if (c is MonoBehaviour mb) Call(mb, name, arg);
         }
 
         /// <summary>Invokes a message method (private ones too); an IEnumerator result runs as a coroutine.</summary>

@@ -97,7 +97,8 @@ namespace UnityEngine
             List<Collider> hits = new List<Collider>();
 
             HashSet<Collider> inside = Overlapping();
-            t.position = start + new Vector3(motion.x, 0, motion.z);
+            Vector3 side = new Vector3(motion.x, 0, motion.z);
+            t.position = start + side;
             foreach (Collider c in Physics.Solids(this))
             {
                 Bounds me = bounds, b = c.bounds;
@@ -108,7 +109,6 @@ namespace UnityEngine
                 else
                 {
                     // A blocked move stops at the contact, as the engine's controller does.
-                    Vector3 side = new Vector3(motion.x, 0, motion.z);
                     float back = -1f;
                     if (motion.x != 0) back = Math.Max(back, (motion.x > 0 ? b.min.x - me.max.x : b.max.x - me.min.x) / motion.x);
                     if (motion.z != 0) back = Math.Max(back, (motion.z > 0 ? b.min.z - me.max.z : b.max.z - me.min.z) / motion.z);

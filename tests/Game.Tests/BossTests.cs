@@ -7,13 +7,14 @@ public class KingBobOmbTests
 {
     public KingBobOmbTests() => Fresh.Game();
 
-    static KingBomb KingBomb()
+    /// <summary>The king with his notice radius, and one spawn point for bullet bills and his star.</summary>
+    static KingBomb KingBomb(Vector3 at, float reach)
     {
         KingBomb king = null;
         Host.Build(() =>
         {
-            GameObject go = Scenes.Obj("KingBobOmb", null, new Vector3(0, 1, 30));
-            Scenes.With<SphereCollider>(go, c => { c.isTrigger = true; c.radius = 2f; });
+            GameObject go = Scenes.Obj("KingBobOmb", null, at);
+            Scenes.With<SphereCollider>(go, c => { c.isTrigger = true; c.radius = reach; });
             Scenes.With<NavMeshAgent>(go);
             Scenes.With<Animator>(go);
             GameObject spawn = Scenes.Obj("BulletBillSpawn", go.transform, new Vector3(0, 1, 1));
@@ -34,7 +35,7 @@ public class KingBobOmbTests
     public void ShootingFiresOneVolleyOfThree()
     {
         Scene.Load(2);
-        KingBomb king = KingBomb();
+        KingBomb king = KingBomb(new Vector3(0, 1, 30), 2f);
         king.GetComponent<Animator>().Play("Shoot");
         king.state = KingBombState.FOLLOW;
         for (int i = 0; i < 50 && king.state != KingBombState.SHOOT; i++)
@@ -50,23 +51,8 @@ public class KingBobOmbTests
     public void IntroFightThreeMinesAndTheStar()
     {
         Scene.Plain();
-        KingBomb king = null;
         BattleTrigger arena = Place.Trigger<BattleTrigger>("Arena", new Vector3(0, 1, 20), new Vector3(20, 4, 20));
-        Host.Build(() =>
-        {
-            GameObject go = Scenes.Obj("KingBobOmb", null, new Vector3(0, 1, 25));
-            Scenes.With<SphereCollider>(go, c => { c.isTrigger = true; c.radius = 12f; });
-            Scenes.With<NavMeshAgent>(go);
-            Scenes.With<Animator>(go);
-            king = Scenes.With<KingBomb>(go, k =>
-            {
-                k.bossMusic = Scenes.Source(Scenes.Obj("BossMusic"), "Boss");
-                k.bossMusicIntro = Scenes.Source(Scenes.Obj("BossIntro"), "BossIntro");
-                k.bulletBillPrefab = Place.Tagged("BulletBill");
-                k.spawnPos = k.starSpawnPos = Scenes.Obj("Spawn", go.transform, new Vector3(0, 1, 1)).transform;
-            });
-        });
-        Host.Step();
+        KingBomb king = KingBomb(new Vector3(0, 1, 25), 12f);
         Scene.Player.transform.position = new Vector3(0, 1, 14);
         Host.Step();
         Assert.True(arena.playerInTrigger);

@@ -65,7 +65,6 @@ public class CoinTests
         Collect(new Vector3(20, 1, 0));
         Assert.Equal(1, GameData.redCoins);
         Scene.Load(7);
-        Host.Step();
         Assert.Equal(0, GameData.redCoins);
     }
 
