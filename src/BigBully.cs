@@ -25,7 +25,7 @@ public class BigBully : MonoBehaviour
         rot = Quaternion.LookRotation(transform.position - GameObject.FindGameObjectWithTag("Player").transform.position);
         rot = rot.normalized;
 
-        GetComponent<Rigidbody>().AddForce(new Vector3(x, rot.eulerAngles.y, 0), ForceMode.VelocityChange);
+        GetComponent<Rigidbody>().AddForce(Quaternion.Euler(x, rot.eulerAngles.y, 0) * Vector3.forward * 10, ForceMode.VelocityChange);
 
         yield return new WaitForSeconds(2);
     }

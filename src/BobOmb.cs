@@ -48,7 +48,7 @@ public class BobOmb : MonoBehaviour
             if (accumulatedTime >= maxTime)
                 Explode();
         }
-        else if (agent.remainingDistance <= 0.1)
+        else if (!agent.pathPending && agent.remainingDistance <= 0.1)
         {
             // Patrol the area
             NavMeshHit hit;

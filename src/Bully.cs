@@ -60,11 +60,14 @@ public class Bully : MonoBehaviour
             case BullyState.FINDWANDERPOSITION:
                 // Picks a random point inside the roam box and snaps it to the NavMesh within 5
                 // units. The -1 mask allows every area.
-                NavMesh.SamplePosition(new Vector3(Random.Range(roamArea.bounds.min.x, roamArea.bounds.max.x),
+                if (!NavMesh.SamplePosition(new Vector3(Random.Range(roamArea.bounds.min.x, roamArea.bounds.max.x),
                     Random.Range(roamArea.bounds.min.y, roamArea.bounds.max.y),
-                    Random.Range(roamArea.bounds.min.z, roamArea.bounds.max.z)), out NavMeshHit hit, 5.0f, -1);
-                // If no NavMesh point lies within 5 units, hit holds default values and the agent
-                // is sent there anyway.
+                    Random.Range(roamArea.bounds.min.z, roamArea.bounds.max.z)), out NavMeshHit hit, 5.0f, -1))
+                {
+                    // No NavMesh point within 5 units: another point is tried next frame.
+                    break;
+                }
+                agent.isStopped = false;
                 agent.SetDestination(hit.position);
                 // A 20 s cap keeps the agent from staying in WANDER when a destination can't be
                 // reached.
@@ -73,14 +76,14 @@ public class Bully : MonoBehaviour
                 break;
             case BullyState.WANDER:
                 wanderTimer -= Time.deltaTime;
-                // remainingDistance can still read 0 just after SetDestination while the path is
-                // pending, so a new point may be picked right away.
-                if (agent.remainingDistance <= 0.1f || wanderTimer <= 0.0f)
+                // remainingDistance is only read once the path is no longer pending.
+                if ((!agent.pathPending && agent.remainingDistance <= 0.1f) || wanderTimer <= 0.0f)
                 {
                     state = BullyState.FINDWANDERPOSITION;
                 }
                 break;
             case BullyState.CHASE:
+                agent.isStopped = false;
                 agent.SetDestination(player.transform.position);
                 break;
             case BullyState.SHOT:

@@ -74,8 +74,12 @@ public class Chuckya : MonoBehaviour
         switch (state)
         {
             case ChuckyaState.FINDPOS:
-                // A random point in the sphere, snapped to the NavMesh within one radius.
-                NavMesh.SamplePosition(Random.insideUnitSphere * radius.radius + radius.transform.position, out NavMeshHit hit, radius.radius, -1);
+                // A random point in the sphere, snapped to the NavMesh within one radius; if none
+                // is found, another point is tried next frame.
+                if (!NavMesh.SamplePosition(Random.insideUnitSphere * radius.radius + radius.transform.position, out NavMeshHit hit, radius.radius, -1))
+                {
+                    break;
+                }
                 wanderPos = hit.position;
                 state = ChuckyaState.ROTATETOPOS;
                 break;
@@ -94,7 +98,7 @@ public class Chuckya : MonoBehaviour
             case ChuckyaState.MOVETOPOS:
                 wanderTimer -= Time.deltaTime;
                 agent.SetDestination(wanderPos);
-                if (wanderTimer <= 0.0f || agent.remainingDistance <= 0.1)
+                if (wanderTimer <= 0.0f || (!agent.pathPending && agent.remainingDistance <= 0.1))
                 {
                     state = ChuckyaState.FINDPOS;
                 }

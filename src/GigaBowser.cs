@@ -206,7 +206,8 @@ public class GigaBowser : MonoBehaviour
     }
 
     /// <summary>
-    /// Any player contact costs 70 health and pauses the boss for 2 seconds in WAIT.
+    /// Any player contact costs 70 health, ends an attack in progress and pauses the boss for 2
+    /// seconds in WAIT.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
@@ -216,6 +217,8 @@ public class GigaBowser : MonoBehaviour
             AudioManager.Instance.Play("MarioPain");
             state = BowserState.WAIT;
             waitTimer = 2;
+            attacked = false;
+            slashHitbox.SetActive(false);
         }
     }
 

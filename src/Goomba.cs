@@ -48,6 +48,7 @@ public class Goomba : MonoBehaviour
                 if (float.IsInfinity(wanderPos.x))
                 {
                     state = GoombaState.FINDWANDERPOSITION;
+                    break;
                 }
                 Quaternion targetRotation = Quaternion.LookRotation(wanderPos - transform.position);
                 transform.rotation = Quaternion.RotateTowards(transform.rotation, targetRotation, rotSpeed * Time.deltaTime);
@@ -74,7 +75,7 @@ public class Goomba : MonoBehaviour
                 {
                     state = GoombaState.FINDWANDERPOSITION;
                 }
-                if (agent.remainingDistance < 0.1f)
+                if (!agent.pathPending && agent.remainingDistance < 0.1f)
                 {
                     animator.SetTrigger("idle");
                     state = GoombaState.FINDWANDERPOSITION;
@@ -94,13 +95,16 @@ public class Goomba : MonoBehaviour
                 break;
             case GoombaState.HITPLAYER:
                 // After a hit the goomba backs off to a random nearby point, then resumes the
-                // chase.
-                NavMesh.SamplePosition(Random.insideUnitSphere * 5 + transform.position, out NavMeshHit hit, 5, NavMesh.AllAreas);
+                // chase. A failed sample is tried again next frame.
+                if (!NavMesh.SamplePosition(Random.insideUnitSphere * 5 + transform.position, out NavMeshHit hit, 5, NavMesh.AllAreas))
+                {
+                    break;
+                }
                 agent.SetDestination(hit.position);
                 state = GoombaState.RETREAT;
                 break;
             case GoombaState.RETREAT:
-                if (agent.remainingDistance <= 1)
+                if (!agent.pathPending && agent.remainingDistance <= 1)
                 {
                     state = GoombaState.CHASE;
                 }

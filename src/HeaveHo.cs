@@ -30,9 +30,8 @@ public class HeaveHo : MonoBehaviour
                 state = HeaveHoState.WANDER;
                 break;
             case HeaveHoState.WANDER:
-                // With a new path still pending, remainingDistance may read low, so this can
-                // resample quickly.
-                if (agent.remainingDistance <= 0.1f)
+                // remainingDistance is only read once the new path is no longer pending.
+                if (!agent.pathPending && agent.remainingDistance <= 0.1f)
                 {
                     state = HeaveHoState.FINDWANERPOS;
                 }

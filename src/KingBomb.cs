@@ -117,9 +117,8 @@ public class KingBomb : MonoBehaviour
                 }
                 break;
             case KingBombState.HIT:
-                // Exact comparison, so it relies on health starting at a whole number and dropping
-                // by exactly 1.
-                if (health == 0)
+                // At or below zero, so a mine that lands after the last one still ends the fight.
+                if (health <= 0)
                 {
                     tm.Talk("You beat me like an egg!;Darn, the jokes still aren't connecting.;MOTHER FLYGUY!");
                     state = KingBombState.KILLED;

@@ -49,12 +49,16 @@ public class Pokey : MonoBehaviour
     }
 
     /// <summary>
-    /// A mine hit lowers health but does not check for death here, so the enemy dies on its next
-    /// ray hit.
+    /// A mine hit costs 50 health; two mines, or one after enough ray hits, kill the enemy.
     /// </summary>
     private void HitByMine()
     {
         health -= 50.0f;
+        if (health <= 0.0f)
+        {
+            // HitByRay's death check drops the blood and coins.
+            HitByRay();
+        }
     }
 
     private void Start()
@@ -72,17 +76,18 @@ public class Pokey : MonoBehaviour
             case PokeyState.FINDWANDERPOS:
                 NavMeshHit hit;
                 // Samples a NavMesh point within 5 units of a random spot up to 5 units from the
-                // radius centre. The return value is ignored, so a failed sample still sets a
-                // destination.
-                NavMesh.SamplePosition(UnityEngine.Random.insideUnitSphere * 5f + radius.transform.position, out hit, 5f, NavMesh.AllAreas);
+                // radius centre. A failed sample is tried again next frame.
+                if (!NavMesh.SamplePosition(UnityEngine.Random.insideUnitSphere * 5f + radius.transform.position, out hit, 5f, NavMesh.AllAreas))
+                {
+                    break;
+                }
                 agent.SetDestination(hit.position);
                 Debug.Log(hit.position);
                 state = PokeyState.WANDER;
                 break;
             case PokeyState.WANDER:
-                // Before the path has been calculated remainingDistance can read 0, which makes it
-                // pick a new wander point right away.
-                if(agent.remainingDistance <= 0.1)
+                // remainingDistance is only read once the path has been calculated.
+                if(!agent.pathPending && agent.remainingDistance <= 0.1)
                 {
                     state = PokeyState.FINDWANDERPOS;
                 }

@@ -92,7 +92,7 @@ public class ScuttleBug : MonoBehaviour
                 break;
             case ScuttleBugState.ROAM:
                 // Reaching within 0.1 of the target makes the next frame pick a new roam point.
-                if (agent.remainingDistance <= 0.1f)
+                if (!agent.pathPending && agent.remainingDistance <= 0.1f)
                 {
                     state = ScuttleBugState.FINDROAMPOINT;
                 }

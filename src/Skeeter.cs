@@ -82,7 +82,7 @@ public class Skeeter : MonoBehaviour
         {
             // Counts down only while travelling; at zero it forces a new point.
             stuckTimer -= Time.deltaTime;
-            if (agent.remainingDistance <= 0.1f || stuckTimer <= 0f)
+            if ((!agent.pathPending && agent.remainingDistance <= 0.1f) || stuckTimer <= 0f)
             {
                 findPos = true;
             }

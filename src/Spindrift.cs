@@ -110,7 +110,7 @@ public class Spindrift : MonoBehaviour
                 break;
             case SpindriftState.WANDER:
                 // Reaching within 0.1 of the target makes the next frame pick a new wander point.
-                if (agent.remainingDistance <= 0.1f)
+                if (!agent.pathPending && agent.remainingDistance <= 0.1f)
                 {
                     state = SpindriftState.FINDWANDERPOS;
                 }

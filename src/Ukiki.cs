@@ -19,11 +19,11 @@ public class Ukiki : MonoBehaviour
     }
 
     /// <summary>
-    /// The first entry by any collider starts the four-page dialogue; the tag is not checked here.
+    /// The player's first entry starts the four-page dialogue.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        if (!talked)
+        if (!talked && other.CompareTag("Player"))
         {
             tm.Talk("This star should've been more than just climbing the mountain again." +
                 ";But thanks to PETA, this star has been cancelled." +

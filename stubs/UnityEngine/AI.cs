@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's navigation (UnityEngine.AI), kept plain: the whole floor is
-// walkable, an agent walks straight across it (keeping its height) to its destination, and sampling
-// answers with the given point.
+// walkable, a path asked for is ready in the agent step of the next frame, an agent walks straight
+// across the floor (keeping its height) to its destination, and sampling answers with the given point.
 namespace UnityEngine.AI
 {
     public struct NavMeshHit
@@ -23,22 +23,38 @@ namespace UnityEngine.AI
     {
         public float speed = 3.5f;
         public bool isStopped;
-        Vector3 destination;
-        bool hasPath;
+        Vector3 destination, requested;
+        bool hasPath, askedThisFrame;
+        float distanceBeforeAsking;
 
-        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, Level(destination)) : 0f;
+        /// <summary>True from SetDestination until the path is ready; until then remainingDistance keeps its old value.</summary>
+        public bool pathPending { get; private set; }
+
+        public float remainingDistance => pathPending ? distanceBeforeAsking
+            : hasPath ? Vector3.Distance(transform.position, Level(destination)) : 0f;
 
         Vector3 Level(Vector3 p) => new Vector3(p.x, transform.position.y, p.z);
 
         public bool SetDestination(Vector3 target)
         {
-            destination = target;
-            hasPath = true;
+            if (!pathPending)
+            {
+                distanceBeforeAsking = remainingDistance;
+                pathPending = askedThisFrame = true;
+            }
+            requested = target;
             return true;
         }
 
         internal void Tick(float dt)
         {
+            if (pathPending && !askedThisFrame)
+            {
+                destination = requested;
+                hasPath = true;
+                pathPending = false;
+            }
+            askedThisFrame = false;
             if (!enabled || isStopped || !hasPath || dt <= 0) return;
             Vector3 from = transform.position;
             transform.position = Vector3.MoveTowards(from, Level(destination), speed * dt);

@@ -85,6 +85,9 @@ public class KingBobOmbTests
             Assert.True(Vector3.Distance(king.transform.position, Scene.Player.transform.position) < before - 0.5f);
         }
         Assert.Equal(KingBombState.KILLED, king.state);
+        UnityEngine.Object.Instantiate(mine, king.transform.position, Quaternion.identity);
+        Host.Step();
+        Host.Step();
         Scene.CloseDialogue();
         Assert.True(king == null);
         Assert.Equal(0, GameObject.Find("Star(Clone)").GetComponent<Star>().id);
@@ -296,6 +299,18 @@ public class BowserTests
         }
         Assert.True(fire && slash);
         Assert.Equal(600f, bowser.slider.maxValue);
+
+        Scene.Player.transform.position = bowser.transform.position + new Vector3(0, 0, 10);
+        bowser.state = BowserState.SLASH;
+        Host.Step();
+        Scene.Player.transform.position = bowser.transform.position;
+        Host.Step();
+        Assert.Equal(BowserState.WAIT, bowser.state);
+        Assert.False(bowser.slashHitbox.activeSelf);
+        fires = Place.Count("Fire");
+        bowser.state = BowserState.BREATHFIRE;
+        Host.Step();
+        Assert.Equal(fires + 3, Place.Count("Fire"));
     }
 
     [Fact]

@@ -113,6 +113,19 @@ public class GoombaTests
     }
 
     [Fact]
+    public void GoombaWalksToTheWanderPointItTurnedTo()
+    {
+        Scene.Plain();
+        Goomba goomba = null;
+        Host.Build(() => goomba = Scenes.Goomba(new Vector3(0, 1, 30), 4f));
+        for (int i = 0; i < 1000 && goomba.state != GoombaState.WANDER; i++) Host.Step();
+        Vector3 turnedAt = goomba.transform.position;
+        Host.Run(0.1f);
+        Assert.Equal(GoombaState.WANDER, goomba.state);
+        Assert.NotEqual(turnedAt, goomba.transform.position);
+    }
+
+    [Fact]
     public void GoombaWeaponTable()
     {
         Scene.Plain();
@@ -283,6 +296,10 @@ public class MoreBullyTests
         for (int i = 0; i < 200 && bully.state != BullyState.HITPLAYER; i++) Host.Step();
         Assert.True(Scene.Player.lockControls);
         Assert.True(bully.agent.isStopped);
+        bully.gameObject.SendMessage("HitByRay");
+        Host.Step();
+        Host.Step();
+        Assert.False(bully.agent.isStopped);
         Host.Run(1.1f);
         Assert.False(Scene.Player.lockControls);
         Assert.Equal(BullyState.CHASE, bully.state);
@@ -314,7 +331,8 @@ public class MoreBullyTests
         big.SendMessage("HitByRay");
         Assert.False(big.GetComponent<NavMeshAgent>().enabled);
         Assert.False(big.GetComponent<Rigidbody>().isKinematic);
-        Assert.NotEqual(Vector3.zero, big.GetComponent<Rigidbody>().velocity);
+        Vector3 away = big.GetComponent<Rigidbody>().velocity;
+        Assert.True(away.z > 1f && Mathf.Abs(away.x) < 0.01f);
     }
 }
 
@@ -437,7 +455,7 @@ public class WalkerTests
     }
 
     [Fact]
-    public void PokeyTracksThePlayerInItsRadiusAndAMineOnlyWeakensIt()
+    public void PokeyTracksThePlayerInItsRadiusAndAMineFinishesItOnceWeakened()
     {
         Scene.Plain();
         Pokey pokey = null;
@@ -459,7 +477,10 @@ public class WalkerTests
         Host.Step();
         Assert.True(pokey != null);
         GameData.inventory[0] = Weapon.PISTOL;
-        for (int i = 0; i < 4; i++) { pokey.gameObject.SendMessage("HitByRay"); Host.Step(); }
+        for (int i = 0; i < 3; i++) { pokey.gameObject.SendMessage("HitByRay"); Host.Step(); }
+        Assert.True(pokey != null);
+        pokey.gameObject.SendMessage("HitByMine");
+        Host.Step();
         Assert.True(pokey == null);
         Assert.Equal(5, Place.Count("EnemyCoin"));
     }

@@ -205,7 +205,7 @@ public class EffectTests
         Input.SetKey(KeyCode.G, true);
         Host.Run(1f);
         Input.SetKey(KeyCode.G, false);
-        Assert.Equal(16.5f, agent.transform.position.z, 1);
+        Assert.Equal(16.57f, agent.transform.position.z, 1);
         Scene.Player.transform.position = new Vector3(0, 1, 40);
         Host.Run(1f);
         Assert.InRange(agent.transform.position.z, 12.9f, 13.1f);
