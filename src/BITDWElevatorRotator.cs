@@ -6,6 +6,6 @@ public class BITDWElevatorRotator : MonoBehaviour
     void Update()
     {
         // Spins 25 degrees per second about the object's own forward axis.
-        transform.Rotate(transform.forward, 25 * Time.deltaTime);
+        transform.Rotate(Vector3.forward, 25 * Time.deltaTime);
     }
 }

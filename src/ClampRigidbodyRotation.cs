@@ -25,8 +25,7 @@ public class ClampRigidbodyRotation : MonoBehaviour
     }
 
     /// <summary>
-    /// eulerAngles are read in the range 0 to 360, so a limit like -10 to 10 behaves as 0 to 10. A
-    /// tilt of 350 is clamped to 10.
+    /// eulerAngles are read as -180 to 180, so a limit like -10 to 10 holds a tilt of 350 as -10.
     /// </summary>
     void FixedUpdate()
     {
@@ -34,15 +33,15 @@ public class ClampRigidbodyRotation : MonoBehaviour
         // earlier clamp.
         if (xClamp)
         {
-            rb.rotation = Quaternion.Euler(Mathf.Clamp(rb.rotation.eulerAngles.x, xMin, xMax), rb.rotation.eulerAngles.y, rb.rotation.eulerAngles.z);
+            rb.rotation = Quaternion.Euler(Mathf.Clamp(Mathf.DeltaAngle(0, rb.rotation.eulerAngles.x), xMin, xMax), rb.rotation.eulerAngles.y, rb.rotation.eulerAngles.z);
         }
         if (yClamp)
         {
-            rb.rotation = Quaternion.Euler(rb.rotation.eulerAngles.x, Mathf.Clamp(rb.rotation.eulerAngles.y, yMin, yMax), rb.rotation.eulerAngles.z);
+            rb.rotation = Quaternion.Euler(rb.rotation.eulerAngles.x, Mathf.Clamp(Mathf.DeltaAngle(0, rb.rotation.eulerAngles.y), yMin, yMax), rb.rotation.eulerAngles.z);
         }
         if (zClamp)
         {
-            rb.rotation = Quaternion.Euler(rb.rotation.eulerAngles.x, rb.rotation.eulerAngles.y, Mathf.Clamp(rb.rotation.eulerAngles.z, zMin, zMax));
+            rb.rotation = Quaternion.Euler(rb.rotation.eulerAngles.x, rb.rotation.eulerAngles.y, Mathf.Clamp(Mathf.DeltaAngle(0, rb.rotation.eulerAngles.z), zMin, zMax));
         }
     }
 }

@@ -37,6 +37,7 @@ public class Coin : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
+            int coinsBefore = GameData.accumulatedCoins;
             switch (coinType)
             {
                 case CoinType.GOLD_COIN:
@@ -136,9 +137,8 @@ public class Coin : MonoBehaviour
                     audioManager.Play("CoinCollect");
                     break;
             }
-            // Checked with ==, so a blue coin that moves the total from 98 to 103 skips the
-            // 100-coin star.
-            if (GameData.accumulatedCoins == 100)
+            // The coin that takes the total to 100 or past it spawns the 100-coin star, once.
+            if (coinsBefore < 100 && GameData.accumulatedCoins >= 100)
             {
                 // The 100-coin star appears 3 units above the coin that reached the total.
                 GameObject.Find("StarManager").GetComponent<StarManager>().StartSpawnStar(transform.position + new Vector3(0, 3, 0), Quaternion.identity, 6);

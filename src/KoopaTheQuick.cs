@@ -15,6 +15,7 @@ public class KoopaTheQuick : MonoBehaviour
     public Transform starSpawnPos;
 
     public bool thi;
+    float ePressTime = -1;
 
     /// <summary>
     /// Dialogue follows race progress: before the race, after Koopa finishes with the star still
@@ -22,7 +23,9 @@ public class KoopaTheQuick : MonoBehaviour
     /// </summary>
     void OnTriggerStay(Collider other)
     {
-        if (other.CompareTag("Player") && Input.GetKeyDown(KeyCode.E))
+        // True only in the first physics step after E went down.
+        bool pressedE = Time.time > ePressTime && Time.time <= ePressTime + Time.fixedDeltaTime;
+        if (other.CompareTag("Player") && pressedE)
         {
             // The race starts only from IDLE, so pressing E during the talk or the run does
             // nothing here.
@@ -110,6 +113,12 @@ public class KoopaTheQuick : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // E is read here, where GetKeyDown is reliable, and OnTriggerStay acts on it in the next
+        // physics step.
+        if (Input.GetKeyDown(KeyCode.E))
+        {
+            ePressTime = Time.time;
+        }
         // Each state advances only once the dialogue is closed or raceFinished is set. FINISHED
         // does nothing further.
         switch (state)

@@ -13,6 +13,7 @@ public class PlatformMovePlayer : MonoBehaviour
     private void Start()
     {
         player = GameObject.FindGameObjectWithTag("Player").GetComponent<TestFPS>();
+        lastPos = transform.position;
     }
 
     private void OnTriggerEnter(Collider other)

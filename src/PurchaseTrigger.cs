@@ -207,6 +207,7 @@ public class PurchaseTrigger : MonoBehaviour
         // or equal to price.
         GameData.coins -= price;
 
+        Cursor.lockState = CursorLockMode.Locked;
         Cursor.visible = false;
         panel.SetActive(false);
         GameObject.FindGameObjectWithTag("Player").GetComponent<TestFPS>().buying = false;

@@ -13,6 +13,6 @@ public class RRCenterRotatingPlatform : MonoBehaviour
     {
         // Spins at 100 degrees per second around the object's own up axis, independent of frame
         // rate.
-        transform.Rotate(transform.up, 100 * Time.deltaTime);
+        transform.Rotate(Vector3.up, 100 * Time.deltaTime);
     }
 }

@@ -25,11 +25,11 @@ public class Rocket : MonoBehaviour
         speed = 8;
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate is called once per physics step
+    void FixedUpdate()
     {
-        // Pushes along the local negative forward axis each frame, 8 units of velocity added per
-        // frame, so speed keeps growing.
+        // Pushes along the local negative forward axis each physics step, 8 units of velocity
+        // added per step, so speed keeps growing at the same rate on any frame rate.
         GetComponent<Rigidbody>().AddForce(transform.forward * -1 * speed, ForceMode.VelocityChange);
     }
 }

@@ -661,8 +661,9 @@ public class SaveData : MonoBehaviour
         {
             // Reads must match the write order byte for byte: bool as 1 byte, int as 4, float as
             // 4. A file shorter than 860 bytes makes a read throw EndOfStreamException partway
-            // through. Slots read before that point are then already overwritten.
-            BinaryReader reader = new BinaryReader(File.OpenRead(path));
+            // through. Slots read before that point are then already overwritten, and the reader
+            // is still released.
+            using BinaryReader reader = new BinaryReader(File.OpenRead(path));
 
             //File A
             aFileStarted = reader.ReadBoolean();

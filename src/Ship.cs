@@ -44,9 +44,8 @@ public class Ship : MonoBehaviour
         if (rotateForward)
         {
             transform.rotation = Quaternion.Slerp(transform.rotation, frontRot, rotSpeed * Time.deltaTime);
-            // Compares Euler degrees with a raw quaternion component, so the switch points differ
-            // from the 15 degree targets.
-            if (transform.eulerAngles.x > frontRot.x)
+            // Turns back once within a degree of the 15 degree target.
+            if (Quaternion.Angle(transform.rotation, frontRot) < 1)
             {
                 rotateForward = false;
             }
@@ -54,7 +53,7 @@ public class Ship : MonoBehaviour
         else
         {
             transform.rotation = Quaternion.Slerp(transform.rotation, backRot, rotSpeed * Time.deltaTime);
-            if (transform.eulerAngles.x < backRot.x)
+            if (Quaternion.Angle(transform.rotation, backRot) < 1)
             {
                 rotateForward = true;
             }

@@ -20,6 +20,7 @@ public class StarDoor : MonoBehaviour
     bool moving;
     bool opened;
     bool canOpen = false;
+    float ePressTime = -1;
 
     float speed = 10f;
 
@@ -36,13 +37,14 @@ public class StarDoor : MonoBehaviour
 
     void OnTriggerStay(Collider other)
     {
-        // GetKeyDown is true only during a single frame, and OnTriggerStay runs on the physics
-        // step, so a press can be missed when no physics step falls in that frame.
-        if (!moving && other.CompareTag("Player") && Input.GetKeyDown(KeyCode.E) && GameData.stars >= numStars)
+        // True only in the first physics step after E went down.
+        bool pressedE = Time.time > ePressTime && Time.time <= ePressTime + Time.fixedDeltaTime;
+        if (!moving && other.CompareTag("Player") && pressedE && GameData.stars >= numStars)
         {
             moving = true;
+            opened = !opened;
         }
-        else if (GameData.stars < numStars && !moving && Input.GetKeyDown(KeyCode.E) && other.CompareTag("Player"))
+        else if (GameData.stars < numStars && !moving && pressedE && other.CompareTag("Player"))
         {
             GameObject.Find("TextManager").GetComponent<TextManager>().Talk("You need " + numStars + " stars to open this door.");
         }
@@ -50,6 +52,12 @@ public class StarDoor : MonoBehaviour
 
     private void Update()
     {
+        // E is read here, where GetKeyDown is reliable, and OnTriggerStay acts on it in the next
+        // physics step.
+        if (Input.GetKeyDown(KeyCode.E))
+        {
+            ePressTime = Time.time;
+        }
         if (moving)
         {
             // While the door is moving, E is read every frame with no trigger check, so a press

@@ -58,9 +58,9 @@ public class StarManager : MonoBehaviour
         Star star = obj.GetComponent<Star>();
         star.id = starId;
 
-        // Holds a reference to the camera transform, not a copy, so the position and rotation
-        // written back from it below are its own current values.
-        Transform transform = player.m_Camera.transform;
+        // Copies of the camera pose, written back after the cut-scene.
+        Vector3 cameraPosition = player.m_Camera.transform.position;
+        Quaternion cameraRotation = player.m_Camera.transform.rotation;
 
         player.frozen = true;
         player.starSpawn = true;
@@ -80,13 +80,14 @@ public class StarManager : MonoBehaviour
         // A near-zero Move call refreshes the CharacterController state after the freeze without
         // visibly moving the player.
         player.m_CharacterController.Move(player.m_MoveDir * Time.deltaTime * 0.0001f);
-        player.m_Camera.transform.position = transform.position;
-        player.m_Camera.transform.rotation = transform.rotation;
+        player.m_Camera.transform.position = cameraPosition;
+        player.m_Camera.transform.rotation = cameraRotation;
         float speed;
         player.GetInput(out speed);
         player.m_Camera.transform.localPosition = player.m_HeadBob.DoHeadBob(player.m_CharacterController.velocity.magnitude + (speed * (player.m_IsWalking ? 1f : player.m_RunstepLenghten)));
         Vector3 newCameraPosition = player.m_Camera.transform.localPosition;
         newCameraPosition.y = player.m_Camera.transform.localPosition.y - player.m_JumpBob.Offset();
+        player.m_Camera.transform.localPosition = newCameraPosition;
         player.m_PreviouslyGrounded = true;
     }
 }

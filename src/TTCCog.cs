@@ -6,6 +6,6 @@ public class TTCCog : MonoBehaviour
     void Update()
     {
         // Runs even while the clockwork is frozen, because GameData.ttcMoving is not checked here.
-        transform.Rotate(transform.up, 20 * Time.deltaTime);
+        transform.Rotate(Vector3.up, 20 * Time.deltaTime);
     }
 }

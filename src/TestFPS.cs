@@ -65,6 +65,7 @@ public class TestFPS : MonoBehaviour
     public bool buying = false;
     bool weaponUpdate = false;
     float fireTimer = 0;
+    Coroutine fovKickRoutine;
     public float prevFOV = 60f;
     public float jetpackTimer = 0f;
     public AudioSource wingCapMusic;
@@ -461,8 +462,8 @@ public class TestFPS : MonoBehaviour
                             break;
                         case Weapon.SNIPER:
                             if (fireTimer <= 0f && zoomedIn) {
+                                AudioManager.Instance.Play("Sniper");
                                 if (Physics.Raycast(raycastTransform.position, raycastTransform.forward, out RaycastHit hit, 1e9f)) {
-                                    AudioManager.Instance.Play("Sniper");
                                     if (hit.transform.CompareTag("Breakable") || hit.transform.CompareTag("Enemy")) {
                                         hit.transform.SendMessage("HitByRay");
                                     }
@@ -550,7 +551,7 @@ public class TestFPS : MonoBehaviour
                     audioManager.Play("MarioWa");
                 }
                 
-                if (Input.GetKeyDown(KeyCode.P) && Input.GetKeyDown(KeyCode.V))
+                if (Input.GetKey(KeyCode.P) && Input.GetKeyDown(KeyCode.V) || Input.GetKeyDown(KeyCode.P) && Input.GetKey(KeyCode.V))
                 {
                     StartCoroutine(UpdateHealth(-5f));
                     //Give all items
@@ -980,8 +981,10 @@ public class TestFPS : MonoBehaviour
         // handle speed change to give an fov kick
         // only if the player is going to a run, is running and the fovkick is to be used
         if (m_IsWalking != waswalking && m_UseFovKick && m_CharacterController.velocity.sqrMagnitude > 0) {
-            StopAllCoroutines();
-            StartCoroutine(!m_IsWalking ? m_FovKick.FOVKickUp() : m_FovKick.FOVKickDown());
+            if (fovKickRoutine != null) {
+                StopCoroutine(fovKickRoutine);
+            }
+            fovKickRoutine = StartCoroutine(!m_IsWalking ? m_FovKick.FOVKickUp() : m_FovKick.FOVKickDown());
         }
     }
 

@@ -6,13 +6,16 @@ public class Ukiki : MonoBehaviour
     public Transform starSpawnPos;
     public bool talked;
     public bool talking;
+    float ePressTime = -1;
 
     /// <summary>
     /// After the first talk, pressing E inside the trigger repeats a single short line.
     /// </summary>
     void OnTriggerStay(Collider other)
     {
-        if (talked && Input.GetKeyDown(KeyCode.E) && other.CompareTag("Player"))
+        // True only in the first physics step after E went down.
+        bool pressedE = Time.time > ePressTime && Time.time <= ePressTime + Time.fixedDeltaTime;
+        if (talked && pressedE && other.CompareTag("Player"))
         {
             tm.Talk("Make sure to love your pets. They have emotions too.");
         }
@@ -41,6 +44,12 @@ public class Ukiki : MonoBehaviour
 
     void Update()
     {
+        // E is read here, where GetKeyDown is reliable, and OnTriggerStay acts on it in the next
+        // physics step.
+        if (Input.GetKeyDown(KeyCode.E))
+        {
+            ePressTime = Time.time;
+        }
         // The star spawns only once the dialogue box reports it has finished.
         if (talking && !tm.textActive)
         {

@@ -17,11 +17,14 @@ public class WaterFogCheck : MonoBehaviour
     float offset = -1;
 
     /// <summary>
-    /// Any collider entering sets this body, not only the player.
+    /// The player entering sets this body.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        currentWaterBody = transform;
+        if (other.CompareTag("Player"))
+        {
+            currentWaterBody = transform;
+        }
     }
 
     void Start()

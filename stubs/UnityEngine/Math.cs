@@ -204,7 +204,7 @@ namespace UnityEngine
             return q.normalized;
         }
 
-        internal static float Angle(Quaternion a, Quaternion b)
+        public static float Angle(Quaternion a, Quaternion b)
         {
             float d = Math.Min(Math.Abs(Dot(a.normalized, b.normalized)), 1f);
             return d > 0.999999f ? 0f : (float)(Math.Acos(d) * 2.0 * 180.0 / Math.PI);
@@ -263,6 +263,11 @@ namespace UnityEngine
         internal const float Epsilon = 1.401298E-45f;
         public static float Abs(float f) => Math.Abs(f);
         public static float Sin(float f) => (float)Math.Sin(f);
+        public static float DeltaAngle(float current, float target)
+        {
+            float d = (target - current) % 360f;
+            return d > 180f ? d - 360f : d < -180f ? d + 360f : d;
+        }
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         internal static float Clamp01(float v) => Clamp(v, 0f, 1f);
         internal static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);

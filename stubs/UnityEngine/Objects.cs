@@ -213,10 +213,10 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopAllCoroutines()
+        public void StopCoroutine(Coroutine routine)
         {
-            foreach (Coroutine c in coroutines) c.done = true;
-            coroutines.Clear();
+            routine.done = true;
+            coroutines.Remove(routine);
         }
 
         internal override void EngineCloned()

@@ -82,14 +82,22 @@ public class CoinTests
     }
 
     [Fact]
-    public void BlueCoinOverOneHundredSkipsTheStar()
+    public void BlueCoinPastOneHundredSpawnsTheStarOnce()
     {
         GameData.accumulatedCoins = 98;
         Scene.Plain();
-        Host.Build(() => Scenes.Coin(Scenes.Obj("Blue", null, new Vector3(10, 1, 0)), CoinType.BLUE_COIN));
+        Host.Build(() =>
+        {
+            Scenes.Coin(Scenes.Obj("Blue", null, new Vector3(10, 1, 0)), CoinType.BLUE_COIN);
+            Scenes.Coin(Scenes.Obj("Gold", null, new Vector3(20, 1, 0)), CoinType.GOLD_COIN);
+        });
         Host.Step();
         Collect(new Vector3(10, 1, 0));
         Assert.Equal(103, GameData.accumulatedCoins);
+        GameObject star = GameObject.Find("Star(Clone)");
+        Assert.NotNull(star);
+        Object.Destroy(star);
+        Collect(new Vector3(20, 1, 0));
         Assert.Null(GameObject.Find("Star(Clone)"));
     }
 
@@ -394,6 +402,7 @@ public class ShopTests
         Engage();
         Assert.True(shop.panel.activeSelf);
         shop.Purchase();
+        Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
 
         Fresh.Statics();
         SaveData.LoadDataFromFile();

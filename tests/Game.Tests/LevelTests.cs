@@ -41,6 +41,14 @@ public class PlatformTests
         Assert.Equal(185f, plank.eulerAngles.y, 0);
         Assert.InRange(ship.position.y, -1.3f, 1.3f);
         Assert.Equal(40f, bridge.eulerAngles.z, 0);
+        float lowest = 0, highest = 0;
+        for (int i = 0; i < 100; i++)
+        {
+            Host.Step();
+            lowest = System.Math.Min(lowest, Mathf.DeltaAngle(0, ship.eulerAngles.x));
+            highest = System.Math.Max(highest, Mathf.DeltaAngle(0, ship.eulerAngles.x));
+        }
+        Assert.True(lowest < -13f && highest > 13f);
     }
 
     [Fact]
@@ -99,6 +107,8 @@ public class PlatformTests
         Transform flipper = Part<TTCFlipper>("Flipper", new Vector3(40, 0, 0)).transform;
         Transform pendulum = Part<TTCPendulum>("Pendulum", new Vector3(50, 0, 0)).transform;
         Transform cog = Part<TTCCog>("Cog", new Vector3(60, 0, 0)).transform;
+        cog.rotation = Quaternion.Euler(0, 0, 30);
+        Vector3 cogAxis = cog.up;
         Renderer belt = null;
         Part<TTCConveyerBelt>("Belt", new Vector3(70, 0, 0), b =>
         {
@@ -111,6 +121,7 @@ public class PlatformTests
         Assert.Equal(5f, flipper.eulerAngles.x, 1);
         Assert.Equal(320f, pendulum.eulerAngles.z, 0);
         Assert.Equal(1f, belt.materials[2].mainTextureOffset.x, 1);
+        Assert.True(Vector3.Angle(cogAxis, cog.up) < 0.1f);
         Host.Run(2f);
         Assert.InRange(block.eulerAngles.z, 80f, 90f);
 
@@ -169,7 +180,7 @@ public class EffectTests
             crate = Scenes.Obj("Crate", null, new Vector3(20, 5, 0));
             Scenes.With<BoxCollider>(crate);
             Scenes.With<Rigidbody>(crate, r => r.useGravity = false);
-            Scenes.With<ClampRigidbodyRotation>(crate, c => { c.xClamp = true; c.xMin = 0; c.xMax = 10; });
+            Scenes.With<ClampRigidbodyRotation>(crate, c => { c.xClamp = true; c.xMin = -10; c.xMax = 10; });
             ghost = Scenes.Obj("Ghost", null, new Vector3(30, 1, 0));
             Scenes.With<BoxCollider>(ghost);
             Scenes.With<Rigidbody>(ghost);
@@ -186,6 +197,9 @@ public class EffectTests
         Assert.Equal(1f, layers.sharedMaterial.GetTextureOffset("_MainTex").x, 1);
         Assert.True(blood == null);
         Assert.Equal(10f, crate.transform.eulerAngles.x, 2);
+        crate.transform.rotation = Quaternion.Euler(-5, 0, 0);
+        Host.Step();
+        Assert.Equal(355f, crate.transform.eulerAngles.x, 2);
         Assert.True(ghost.transform.position.y < -5f);
     }
 

@@ -407,7 +407,10 @@ public class HealthTests
         Hazard<RockMine>(new Vector3(20, 1, 0), r => r.dustPrefab = Place.Tagged("Dust"));
         Host.Step();
         Scene.Player.health = 40f;
-        Scene.Player.transform.position = new Vector3(20, 1, 0);
+        Scene.Player.transform.position = new Vector3(20, 1, -2.5f);
+        Input.SetAxis("Vertical", 1f);
+        Host.Run(0.3f);
+        Input.SetKey(KeyCode.LeftShift, true);
         Host.Run(0.8f);
         Assert.Equal(3, Scene.Active);
     }
