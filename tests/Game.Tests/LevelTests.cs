@@ -45,8 +45,9 @@ public class PlatformTests
         for (int i = 0; i < 100; i++)
         {
             Host.Step();
-            lowest = System.Math.Min(lowest, Mathf.DeltaAngle(0, ship.eulerAngles.x));
-            highest = System.Math.Max(highest, Mathf.DeltaAngle(0, ship.eulerAngles.x));
+            float pitch = Mathf.DeltaAngle(0, ship.eulerAngles.x);
+            lowest = System.Math.Min(lowest, pitch);
+            highest = System.Math.Max(highest, pitch);
         }
         Assert.True(lowest < -13f && highest > 13f);
     }
