@@ -12,7 +12,7 @@ public class ChompGate : MonoBehaviour
         if (GameData.inventory[GameData.currentWeaponIndex] == Weapon.ROCKETLAUNCHER)
         {
             // The dust spawns at the gate's position before the gate is destroyed.
-            GameObject g = Instantiate(dustPrefab, this.transform.position, Quaternion.identity);
+            Instantiate(dustPrefab, this.transform.position, Quaternion.identity);
             Destroy(this.gameObject);
         }
     }

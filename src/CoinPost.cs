@@ -25,11 +25,11 @@ public class CoinPost : MonoBehaviour
             if (hits == 3)
             {
                 // All five coins spawn at the same point 5 units above the post.
-                GameObject c1 = Instantiate(coinPrefab, transform.position + coinOffset, Quaternion.identity);
-                GameObject c2 = Instantiate(coinPrefab, transform.position + coinOffset, Quaternion.identity);
-                GameObject c3 = Instantiate(coinPrefab, transform.position + coinOffset, Quaternion.identity);
-                GameObject c4 = Instantiate(coinPrefab, transform.position + coinOffset, Quaternion.identity);
-                GameObject c5 = Instantiate(coinPrefab, transform.position + coinOffset, Quaternion.identity);
+                Instantiate(coinPrefab, transform.position + coinOffset, Quaternion.identity);
+                Instantiate(coinPrefab, transform.position + coinOffset, Quaternion.identity);
+                Instantiate(coinPrefab, transform.position + coinOffset, Quaternion.identity);
+                Instantiate(coinPrefab, transform.position + coinOffset, Quaternion.identity);
+                Instantiate(coinPrefab, transform.position + coinOffset, Quaternion.identity);
             }
         }
     }

@@ -25,7 +25,7 @@ public class MissionSelect : MonoBehaviour
 
         GameObject[] starObjects = GameObject.FindGameObjectsWithTag("MissionStar");
         stars = new MissionSelectStar[starObjects.Length];
-        for (global::System.Int32 i = 0; i < stars.Length; i++)
+        for (int i = 0; i < stars.Length; i++)
         {
             stars[i] = starObjects[i].GetComponent<MissionSelectStar>();
         }

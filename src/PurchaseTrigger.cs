@@ -173,7 +173,7 @@ public class PurchaseTrigger : MonoBehaviour
         
         // Waits until the dialogue has closed before opening the panel. When coins are below
         // price, engaged is just cleared, so nothing is shown.
-        if (engaged && !tm.textActive && engaged)
+        if (engaged && !tm.textActive)
         {
             if (GameData.coins >= price)
             {

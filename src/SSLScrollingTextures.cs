@@ -21,6 +21,4 @@ public class SSLScrollingTextures : MonoBehaviour
         mats.materials[16].SetTextureOffset("_MainTex", new Vector2(Time.time * .3f, Time.time * .3f));
     
     }
-    
-    float a1;
 }
