@@ -59,10 +59,10 @@ public class Bully : MonoBehaviour
         {
             case BullyState.FINDWANDERPOSITION:
                 // Picks a random point inside the roam box and snaps it to the NavMesh within 5
-                // units. The -1 mask allows every area.
+                // units.
                 if (!NavMesh.SamplePosition(new Vector3(Random.Range(roamArea.bounds.min.x, roamArea.bounds.max.x),
                     Random.Range(roamArea.bounds.min.y, roamArea.bounds.max.y),
-                    Random.Range(roamArea.bounds.min.z, roamArea.bounds.max.z)), out NavMeshHit hit, 5.0f, -1))
+                    Random.Range(roamArea.bounds.min.z, roamArea.bounds.max.z)), out NavMeshHit hit, 5.0f, NavMesh.AllAreas))
                 {
                     // No NavMesh point within 5 units: another point is tried next frame.
                     break;

@@ -76,7 +76,7 @@ public class Chuckya : MonoBehaviour
             case ChuckyaState.FINDPOS:
                 // A random point in the sphere, snapped to the NavMesh within one radius; if none
                 // is found, another point is tried next frame.
-                if (!NavMesh.SamplePosition(Random.insideUnitSphere * radius.radius + radius.transform.position, out NavMeshHit hit, radius.radius, -1))
+                if (!NavMesh.SamplePosition(Random.insideUnitSphere * radius.radius + radius.transform.position, out NavMeshHit hit, radius.radius, NavMesh.AllAreas))
                 {
                     break;
                 }

@@ -86,7 +86,7 @@ public class ScuttleBug : MonoBehaviour
                 NavMeshHit navHit;
                 // Samples within one radius of a random point in the sphere; if nothing is found,
                 // navHit holds its default position.
-                NavMesh.SamplePosition(Random.insideUnitSphere * radius.radius + radius.transform.position, out navHit, radius.radius, -1);
+                NavMesh.SamplePosition(Random.insideUnitSphere * radius.radius + radius.transform.position, out navHit, radius.radius, NavMesh.AllAreas);
                 agent.SetDestination(navHit.position);
                 state = ScuttleBugState.ROAM;
                 break;

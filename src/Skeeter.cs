@@ -72,7 +72,7 @@ public class Skeeter : MonoBehaviour
         {
             NavMeshHit navHit;
             // Search distance is fixed at 5, unlike the sphere radius used for the random point.
-            NavMesh.SamplePosition(Random.insideUnitSphere * GetComponentInParent<SphereCollider>().radius + GetComponentInParent<SphereCollider>().transform.position, out navHit, 5f, -1);
+            NavMesh.SamplePosition(Random.insideUnitSphere * GetComponentInParent<SphereCollider>().radius + GetComponentInParent<SphereCollider>().transform.position, out navHit, 5f, NavMesh.AllAreas);
             agent.SetDestination(navHit.position);
             findPos = false;
             // Resets the stuck timeout each time a new destination is set.

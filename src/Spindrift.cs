@@ -104,7 +104,7 @@ public class Spindrift : MonoBehaviour
             case SpindriftState.FINDWANDERPOS:
                 NavMeshHit navHit;
                 // If the sample fails, navHit keeps its default position.
-                NavMesh.SamplePosition(Random.insideUnitSphere * radius.radius + radius.transform.position, out navHit, radius.radius, -1);
+                NavMesh.SamplePosition(Random.insideUnitSphere * radius.radius + radius.transform.position, out navHit, radius.radius, NavMesh.AllAreas);
                 agent.SetDestination(navHit.position);
                 state = SpindriftState.WANDER;
                 break;

@@ -4,7 +4,7 @@ public class TrickyTrianglesSwitch : MonoBehaviour
 {
     public Transform trickyTriangles;
     /// <summary>
-    /// Unused here; the press adds this same amount to the Y scale.
+    /// The Y scale step: a press adds it, and the reset takes it back.
     /// </summary>
     float originalScale = 0.1070638f;
     float timer;
@@ -22,7 +22,7 @@ public class TrickyTrianglesSwitch : MonoBehaviour
             timer = 12;
             Debug.Log(trickyTriangles.transform.localScale.y);
             // Grows Y scale by a fixed step; the reset below takes the same step back.
-            trickyTriangles.transform.localScale += new Vector3(0, 0.1070638f, 0);
+            trickyTriangles.transform.localScale += new Vector3(0, originalScale, 0);
         }
     }
 
@@ -49,7 +49,7 @@ public class TrickyTrianglesSwitch : MonoBehaviour
         if (pressed && timer <= 0)
         {
             GetComponent<Animator>().SetTrigger("unpress");
-            trickyTriangles.transform.localScale -= new Vector3(0, 0.1070638f, 0);
+            trickyTriangles.transform.localScale -= new Vector3(0, originalScale, 0);
             pressed = false;
         }
     }
