@@ -6,7 +6,7 @@ public class WaterFogCheck : MonoBehaviour
     /// Static so that every instance reads the body the player entered last.
     /// </summary>
     static Transform currentWaterBody;
-    Transform playerPos;
+    Transform playerTransform;
     float prevFogDensity;
     Vector4 prevFogColor;
     float waterFogDensity = 0.04f;
@@ -29,7 +29,7 @@ public class WaterFogCheck : MonoBehaviour
 
     void Start()
     {
-        playerPos = GameObject.FindGameObjectWithTag("Player").transform;
+        playerTransform = GameObject.FindGameObjectWithTag("Player").transform;
         // Saves the scene's starting fog to restore above water; every instance saves its own
         // copy.
         prevFogDensity = RenderSettings.fogDensity;
@@ -41,7 +41,7 @@ public class WaterFogCheck : MonoBehaviour
         // Each instance writes the fog every frame, so they must all agree.
         if (currentWaterBody != null)
         {
-            if (playerPos.position.y < currentWaterBody.position.y + offset)
+            if (playerTransform.position.y < currentWaterBody.position.y + offset)
             {
                 RenderSettings.fogDensity = waterFogDensity;
                 RenderSettings.fogColor = waterFogColor;
