@@ -87,7 +87,7 @@ public static class Scene
     }
 }
 
-/// <summary>Places a job's objects into the loaded scene, as the stages place them.</summary>
+/// <summary>Places a test's objects into the loaded scene, as the stages place them.</summary>
 public static class Place
 {
     public static T Trigger<T>(string name, Vector3 position, Vector3 size, System.Action<T> wire = null) where T : MonoBehaviour, new()
